@@ -51,8 +51,8 @@ namespace TaltaBex
     public CredentialInfo(RoyalCredential credential)
       : this(credential.UserName,
              credential.Password,
-             credential.PrivateKeyMode == Utils.PrivateKeyModes.File ? credential.PrivateKeyPath : string.Empty,
-             credential.PrivateKeyMode == Utils.PrivateKeyModes.Content ? credential.PrivateKeyContent : null,
+             credential.PrivateKeyMode == (int)EnRoyalCredentialPrivateKeyMode.File ? credential.PrivateKeyPath : string.Empty,
+             credential.PrivateKeyMode == (int)EnRoyalCredentialPrivateKeyMode.Content ? credential.PrivateKeyContent : null,
              credential.Passphrase,
              credential.ID,
              false)

@@ -1,4 +1,3 @@
-using CytaTro.Security;
 
 namespace TaltaBex
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using RoyalUtilsLibrary;
 namespace TaltaBex
 {
     public class RoyalAppConnection : RoyalConnection

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 
-using RoyalUtils;
 
 
 namespace TaltaBex

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using TaltaBex.Security;
-using RoyalPortable.ApplicationSettings;
-using RoyalPortable;
-using Microsoft.Win32;
 using System.Diagnostics;
-using RoyalPortable.Logging;
 
 namespace TaltaBex
 {

@@ -1,7 +1,6 @@
 using System;
 using CytaTro.Document.DallaRex.Utils;
 using CytaTro.Utils;
-using TaltaBex.Exceptions;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CytaTro;
 using CytaTro.Utils;
-using TaltaBex.MigrationHelpers;
 
 namespace TaltaBex
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using CytaTro;
 using CytaTro.Utils;
-using RoyalUtils.Logging;
-using RoyalUtils.RandomNumbers;
 
 namespace TaltaBex
 {

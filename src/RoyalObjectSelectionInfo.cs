@@ -241,12 +241,12 @@ namespace TaltaBex
           // neither AllToDosCompleted nor NoToDosCompleted.
           if (AtLeastOneToDo && item is RoyalToDo)
           {
-            if (AllToDosCompleted && (item as RoyalToDo).Status == Utils.RoyalToDoStatus.Open)
+            if (AllToDosCompleted && (item as RoyalToDo).Status == (int)RoyalToDoStatusTypes.Open)
             {
               AllToDosCompleted = false;
             }
 
-            if (NoToDosCompleted && (item as RoyalToDo).Status == Utils.RoyalToDoStatus.Complete)
+            if (NoToDosCompleted && (item as RoyalToDo).Status == (int)RoyalToDoStatusTypes.Complete)
             {
               NoToDosCompleted = false;
             }

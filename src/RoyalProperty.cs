@@ -30,4 +30,13 @@ namespace TaltaBex
             InheritFromParentProperty = inheritfromParentProperty;
         }
     }
+
+    /// <summary>
+    /// The category names shared by the property descriptors of several types.
+    /// </summary>
+    public static class RoyalProperty
+    {
+        public const string CATEGORY_GENERAL = "General";
+        public const string CATEGORY_SECURITY = "Security";
+    }
 }

@@ -12,6 +12,8 @@ namespace TaltaBex
     public abstract string Decrypt(string encryptedValue, bool useStaticKey, string passwordOrEmptyForStaticKey);
     public abstract byte[] Decrypt(byte[] encryptedValue, bool useStaticKey, string passwordOrEmptyForStaticKey);
     public abstract string GetPasswordHash(string password, string hash = "");
+    public abstract byte[] GetSecureContainerContent(SecureContainerConfiguration config);
+    public abstract SecureContainerConfiguration GetSecureContainerFromRawData(byte[] content, string password);
     /// <summary>
     /// The password is accepted only if its hash equals the stored hash and, where the document has
     /// an encrypted value, that value decrypts with it.
@@ -46,7 +48,7 @@ namespace TaltaBex
     public virtual string GetFirstEncryptedValue(DallaRex document)
     {
       var encryptedValue = string.Empty;
-      var allObjects = document.GetChildren(true, Utils.ObjectScopes.ExcludeTrashcan).ToList();
+      var allObjects = document.GetChildren(true, ObjectScopes.ExcludeTrashcan).ToList();
       foreach (var obj in allObjects)
       {
         var passwordProps = obj.GetAllPasswordPropertyNamesUnsorted().ToList();
@@ -139,7 +141,7 @@ namespace TaltaBex
 
   public class SecureContainerItem
   {
-    public Utils.SecureContainerItemTypes ItemType { get; set; }
+    public SecureContainerItemTypes ItemType { get; set; }
     public byte[] ItemContent { get; set; }
   }
 }

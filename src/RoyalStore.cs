@@ -942,7 +942,7 @@ namespace TaltaBex
                 return this.GetFileContentFromDocument(dallaRex, ProgressTypes.Merge, true); // no events - called multiple times
             }
 
-            if (dallaRex.SaveOption == RoyalSaveOption.AlwaysAskMeWhenMergingIsNeeded)
+            if (dallaRex.SaveOption == RoyalSaveOption.AskMeBeforeSave)
             {
                 RoyalEventArgs e = new RoyalEventArgs(dallaRex);
                 this.RaiseMergeAtSave(e);
@@ -3333,7 +3333,7 @@ namespace TaltaBex
             {
                 dallaRex.FileName = fileName;
             }
-            byte[] fileContent = this.GetFileContentFromDocument(dallaRex, (isBackup ? ProgressTypes.Backup : ProgressTypes.Save), false);
+            byte[] fileContent = this.GetFileContentFromDocument(dallaRex, (isBackup ? ProgressTypes.SaveBackup : ProgressTypes.Save), false);
             if (fileContent.Length == 0)
             {
                 throw new Exception("File content is empty.");
@@ -3341,7 +3341,7 @@ namespace TaltaBex
 
             RoyalEventArgs eArgs = new RoyalEventArgs(null);
             eArgs.ProgressState = ProgressStates.Marquee;
-            eArgs.ProgressType = (isBackup ? ProgressTypes.Backup : ProgressTypes.Save);
+            eArgs.ProgressType = (isBackup ? ProgressTypes.SaveBackup : ProgressTypes.Save);
             this.RaiseDocumentProgress(eArgs);
 
             FileStream fileStreamRead = null;

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using RoyalUtils.Desktop;
 using System.Linq;
 
 namespace TaltaBex

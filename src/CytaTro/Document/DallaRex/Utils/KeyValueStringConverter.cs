@@ -1,6 +1,6 @@
 namespace CytaTro.Document.DallaRex.Utils
 {
-    using TaltaBex.RoyalStore;
+    using static TaltaBex.RoyalStore;
     using System;
 
     public static class KeyValueStringConverter
