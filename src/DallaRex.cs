@@ -118,6 +118,18 @@ namespace TaltaBex
         /// </summary>
         public int EncryptionMode { get; internal set; }
 
+        /// <summary>
+        /// EncryptionMode values beyond the three file formats.
+        /// </summary>
+        public static class EncryptionModes
+        {
+            /// <summary>
+            /// A signed document: its protected values are read only while the store signature
+            /// holds.
+            /// </summary>
+            public const int Signed = 3;
+        }
+
         public override DallaRex GetDocument()
         {
             return this;

@@ -63,7 +63,7 @@ namespace TaltaBex
             }
         }
 
-        public void Add(RoyalBase royalObjectToAdd, Guid royalObjectToInsertAfterId, bool noGuiCallback = false, bool raiseLicenseCheck = true)
+        public void Add(RoyalBase royalObjectToAdd, Guid royalObjectToInsertAfterId = default(Guid), bool noGuiCallback = false, bool raiseLicenseCheck = true)
         {
             // Ad hoc folders hold only non-folder items; adding a folder to one always throws
             // before any state changes.
@@ -87,7 +87,7 @@ namespace TaltaBex
             }
         }
 
-        internal void AddInternal(bool isMoveOperation, RoyalBase royalObjectToAdd, Guid royalObjectToInsertAfterId, Guid royalObjectToInsertBeforeId, bool raiseLicenseCheck = true)
+        internal void AddInternal(bool isMoveOperation, RoyalBase royalObjectToAdd, Guid royalObjectToInsertAfterId = default(Guid), Guid royalObjectToInsertBeforeId = default(Guid), bool raiseLicenseCheck = true)
         {
             RoyalEventArgs royalEventArgs = new RoyalEventArgs(royalObjectToAdd);
             // ParentID is set before the licence check so handlers see the intended parent; on

@@ -23,7 +23,7 @@ namespace TaltaBex
       // hash the pw
       // if the document hash matches
       //  then try decrypt the first value found, assume that we've successfully unlocked the doc
-      var pwHash = GetPasswordHash(password, "");
+      var pwHash = GetPasswordHash(password, document.PasswordHash);
 
       var encryptedValue = GetFirstEncryptedValue(document);
       bool unlocked = false;

@@ -1733,7 +1733,7 @@ namespace TaltaBex
         /// Batch move. Events are raised once for the whole set, and each object is moved with
         /// noGuiCallback so no per-object events are raised.
         /// </summary>
-        public bool MoveTo(IEnumerable<RoyalBase> royalObjectsToMove, RoyalFolder royalFolderToMoveTo, Guid objectIdToInsertAfter, Guid objectIdToInsertBefore)
+        public bool MoveTo(IEnumerable<RoyalBase> royalObjectsToMove, RoyalFolder royalFolderToMoveTo, Guid objectIdToInsertAfter = default(Guid), Guid objectIdToInsertBefore = default(Guid))
         {
             RoyalEventArgs eventArgs = null;
             try
@@ -2776,7 +2776,7 @@ namespace TaltaBex
                     contextUriForTokenResolver = contextUriForTokenResolver.Replace("$URI$", contextUri);
                 }
                 newAHC.SetPropertyValueByName(n.Name, contextUriForTokenResolver.ResolveTokens(contextConnection, credInfo, newAHC, null,
-                                                               preResolveCallBack: handleRevealPasswordTokens));
+                                                               beforeAction: handleRevealPasswordTokens));
             }
 
             if (string.IsNullOrWhiteSpace(newAHC.Name))
