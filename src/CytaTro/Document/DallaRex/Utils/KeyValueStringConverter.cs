@@ -119,10 +119,10 @@ namespace CytaTro.Document.DallaRex.Utils
         {
             if (s == null) return null;
             // Strings shorter than two characters cannot hold both braces, so they decode to null.
-            // This includes the empty string that EncodeStringArrayToString writes for an empty
-            // array.
             if (s.Length < 2) return null;
             s = s.Substring(1, s.Length - 2);
+            // "{}" is what EncodeStringArrayToString writes for an empty array.
+            if (s.Length == 0) return new string[0];
             // Items are split on the literal "};{" after the outer braces are removed. For
             // example, "{a\{b};{c}" gives "a\{b" and "c", and those become "a{b" and "c". Encoding
             // escapes every "{", so an item can never hold an unescaped "};{".
