@@ -589,8 +589,10 @@ namespace TaltaBex
                         // Find DefaultRoyalFolder
                         try
                         {
+                            this.DefaultSettingsFolder = (RoyalFolder)this._royalObjectCache.Values.Single(obj => obj.SpecialUsage == ObjectSpecialUsages.DefaultSetting
+                                                                                                             && obj.ObjectType == "RoyalFolder" && obj.ParentID == doc.ID);
                             this.DefaultRoyalFolder = (RoyalFolder)this._royalObjectCache.Values.Single(obj => obj.SpecialUsage == ObjectSpecialUsages.DefaultSetting
-                                                                                                             && obj.ObjectType == "RoyalRDSConnection"
+                                                                                                             && obj.ObjectType == "RoyalFolder"
                                                                                                              && this.DefaultSettingsFolder != null && obj.ParentID == this.DefaultSettingsFolder.ID);
                         }
                         catch
@@ -1112,6 +1114,16 @@ namespace TaltaBex
                             royalObject.CopyAllPropertiesToObjectForMerge(ref workingObject);
                         }
                     }
+                }
+            }
+
+            // Objects deleted on the other side are no longer in the file and are removed here, after
+            // the merge, so renumbering their siblings does not make the local copies look newer.
+            foreach (RoyalBase deletedObject in dallaRex.GetChildren(true, ObjectScopes.IncludeTrashcan).Where(o => dallaRex.IsObjectIdInDeletedHistory(o.ID)).ToList())
+            {
+                if (this.GetObjectByID(deletedObject.ID, ObjectScopes.IncludeTrashcan) != null)
+                {
+                    this.DeleteRoyalObject(deletedObject);
                 }
             }
 
