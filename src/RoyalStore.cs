@@ -1048,8 +1048,11 @@ namespace TaltaBex
                     {
                         // copy the history to the current doc so it contains all deleted object ids.
                         // if a object has been previously deleted restore on new objects will force its deletion
+                        // The history read above is kept on the open document; the merge copy carries
+                        // the open document's value, so a newer record on disk does not drop it.
                         if (objectKvp.Key == "DeletedObjectHistory")
                         {
+                            royalObject.KeyValueStoreSet(objectKvp.Key, dallaRex.DeletedObjectHistory);
                             continue;
                         }
 

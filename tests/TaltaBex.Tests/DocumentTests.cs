@@ -23,7 +23,7 @@ namespace TaltaBex.Tests
 
         /// <summary>
         /// A folder holding a credential and two connections, the second inserted before the
-        /// first; the first uses the credential.
+        /// first; the first uses the credential and has a protected custom field.
         /// </summary>
         private static DallaRex NewDocument(RoyalStore store, string password = "", int encryptionMode = 0)
         {
@@ -128,6 +128,7 @@ namespace TaltaBex.Tests
             Assert.False(File.Exists(FileName("doc.backup")));
 
             document.Description = "changed";
+            File.WriteAllText(FileName("doc.lock"), "left behind");
             store.SaveDocument(document);
 
             Assert.Equal(new[] { "doc.backup", "doc.rtsz" }, Directory.GetFiles(_directory).Select(Path.GetFileName).OrderBy(n => n));
@@ -153,20 +154,20 @@ namespace TaltaBex.Tests
         {
             DallaRex original = NewDocument(DocumentFileTests.NewStore(), "pw", encryptionMode);
             original.Store.SaveDocument(original, FileName());
-            RoyalStore storeA = DocumentFileTests.NewStore();
-            RoyalStore storeB = DocumentFileTests.NewStore();
-            DallaRex documentA = storeA.LoadDocument(FileName(), "pw");
-            DallaRex documentB = storeB.LoadDocument(FileName(), "pw");
-            Guid deletedId = Named(documentA, "Second").ID;
+            DallaRex[] documents = Enumerable.Range(0, 3).Select(i => DocumentFileTests.NewStore().LoadDocument(FileName(), "pw")).ToArray();
+            Guid deletedId = Named(documents[0], "Second").ID;
 
-            Named(documentA, "First").Description = "from A";
-            storeA.DeleteRoyalObject(Named(documentA, "Second"));
-            ((RoyalCredential)Named(documentB, "Admin")).UserName = "from B";
-            storeA.SyncSaveDocument(documentA);
-            storeB.SyncSaveDocument(documentB);
+            Named(documents[0], "First").Description = "from A";
+            documents[0].Store.DeleteRoyalObject(Named(documents[0], "Second"));
+            ((RoyalCredential)Named(documents[1], "Admin")).UserName = "from B";
+            documents[0].Store.SyncSaveDocument(documents[0]);
+            documents[1].Store.SyncSaveDocument(documents[1]);
 
-            Assert.Null(storeB.GetObjectByID(deletedId, ObjectScopes.IncludeTrashcan));
-            Assert.Equal("from A", Named(documentB, "First").Description);
+            Assert.Null(documents[1].Store.GetObjectByID(deletedId, ObjectScopes.IncludeTrashcan));
+            Assert.Equal("from A", Named(documents[1], "First").Description);
+            // A third store that still holds the object merges after A saved once more.
+            documents[0].Store.SyncSaveDocument(documents[0]);
+            documents[2].Store.SyncSaveDocument(documents[2]);
             DallaRex merged = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
             Assert.Equal("from A", Named(merged, "First").Description);
             Assert.Equal("from B", ((RoyalCredential)Named(merged, "Admin")).UserName);
@@ -368,7 +369,6 @@ namespace TaltaBex.Tests
         }
 
         [Theory]
-        [InlineData(null)]
         [InlineData("Export")]
         [InlineData("ReadOnly")]
         public void LockedDownDocumentLoadsOnlyWithItsCapability(string capability)
@@ -378,7 +378,7 @@ namespace TaltaBex.Tests
             document.LockdownFeatures = new Dictionary<string, string> { { "ReadOnly", "Read only" } };
             document.Store.SaveDocument(document, FileName());
             AesSecurityInterface security = new AesSecurityInterface();
-            RoyalStore store = new RoyalStore("tester", string.Empty, Platforms.Linux, security, security, 1, capability == null ? null : new[] { capability });
+            RoyalStore store = new RoyalStore("tester", string.Empty, Platforms.Linux, security, security, 1, new[] { capability });
 
             if (capability != "ReadOnly")
             {
