@@ -289,6 +289,7 @@ namespace TaltaBex.Tests
         {
             AesSecurityInterface security = new AesSecurityInterface();
             RoyalStore store = DocumentFileTests.NewStore();
+            Assert.False(store.CreateNewDocument().ContainsSensitiveDataButNoEncryptionPassword());
             DallaRex document = NewDocument(store);
             RoyalCredential credential = (RoyalCredential)Named(document, "Admin");
             string stored = credential.KeyValueStoreGet("Password");
@@ -331,14 +332,6 @@ namespace TaltaBex.Tests
             Assert.Throws<RoyalSecurityException>(() => document.ChangeEncryptionMode(1));
             Assert.Equal(2, document.EncryptionMode);
             Assert.Equal("s3cret", ((RoyalCredential)Named(document, "Admin")).Password);
-        }
-
-        [Fact]
-        public void DocumentWithoutPasswordsHasNoSensitiveData()
-        {
-            DallaRex document = DocumentFileTests.NewStore().CreateNewDocument();
-
-            Assert.False(document.ContainsSensitiveDataButNoEncryptionPassword());
         }
 
         // job 8
