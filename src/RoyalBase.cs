@@ -1546,6 +1546,11 @@ namespace TaltaBex
                 }
             }
 
+            // The cache holds this object's own value, never a parent's inherited one.
+            // Reinitialize or ForcedSetKVStoreValue is needed to drop it after the store is
+            // changed directly.
+            _cachedProperties[property.Name] = value;
+
             //Check for inherited Properties
             if (PropertyInheritsFromParent(property) && ParentID != Guid.Empty)
             {
@@ -1554,10 +1559,6 @@ namespace TaltaBex
                     value = parentFolder.GetPropertyValue(property);
             }
 
-            // The cache ends up holding whatever was returned, including a parent's inherited
-            // value. Reinitialize or ForcedSetKVStoreValue is needed to drop it after the store is
-            // changed directly.
-            _cachedProperties[property.Name] = value;
             return value;
         }
 
