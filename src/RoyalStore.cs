@@ -2650,7 +2650,7 @@ namespace TaltaBex
                     string[] splitted1 = commonObjectTypeHirachy.Split('/');
                     string[] splitted2 = royalObject.ObjectTypeHirachy.Split('/');
                     commonObjectTypeHirachy = string.Empty;
-                    for (int i = 0; i < splitted1.Length; i++)
+                    for (int i = 0; i < splitted1.Length && i < splitted2.Length; i++)
                     {
                         if (splitted1[i] == splitted2[i])
                         {

@@ -222,6 +222,8 @@ namespace TaltaBex.Tests
             folder.CredentialMode = 2;
             folder.CredentialUsername = @"EXAMPLE\folder";
             folder.CredentialPassword = "folder-pw";
+            folder.CredentialKeyMode = 1;
+            folder.CredentialKeyContent = new byte[] { 1, 2, 3 };
             folder.PreConnectTaskMode = (int)TaskModes.TaskIdByID;
             folder.PreConnectTaskId = task.ID;
             folder.PostDisconnectTaskMode = (int)TaskModes.TaskIdByName;
@@ -243,6 +245,7 @@ namespace TaltaBex.Tests
 
             Assert.Equal(@"EXAMPLE\folder", connection.EffectiveUsername);
             Assert.Equal("folder-pw", connection.GetEffectiveCredential().Password);
+            Assert.Equal(new byte[] { 1, 2, 3 }, connection.GetEffectiveCredential().KeyContent);
             Assert.Equal("Ping", connection.EffectiveConnectTaskName);
             Assert.Equal("Ping", connection.EffectiveDisconnectTaskName);
             Assert.Equal("Keys", connection.EffectiveKeySequenceTaskName);
@@ -418,6 +421,175 @@ namespace TaltaBex.Tests
             folder.GetChildren(false)[0].PositionNr = 99;
             folder.Resort();
             Assert.Equal(new[] { "z", "b", "a" }, folder.GetChildren(false).Select(o => o.Name));
+        }
+
+        // job 5
+        [Fact]
+        public void ObjectsAreFoundByIdNameTypeAndLink()
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            DallaRex document = store.CreateNewDocument();
+            document.Name = "B";
+            RoyalFolder folder = NewFolder(store, document, "Servers");
+            RoyalRDSConnection first = NewObject<RoyalRDSConnection>(folder, "Same");
+            RoyalSSHConnection second = NewObject<RoyalSSHConnection>(folder, "Same");
+            RoyalCredential credential = NewObject<RoyalCredential>(folder, "Cred");
+            RoyalLink link = NewObject<RoyalLink>(document, "Link");
+            link.LinkedObjectID = first.ID;
+            store.MoveToTrash(second);
+
+            Assert.Null(store.GetObjectByID(second.ID));
+            Assert.Same(second, store.GetObjectByID(second.ID, ObjectScopes.IncludeTrashcan));
+            Assert.Same(first, store.GetObjectByName("Same"));
+            Assert.Equal(2, store.GetObjectsByName("Same", ObjectScopes.IncludeTrashcan).Count);
+            Assert.Equal(new RoyalBase[] { first }, store.GetObjectList<RoyalConnection>(ObjectScopes.ExcludeTrashcan));
+            Assert.Equal(2, store.GetObjectList<RoyalConnection>().Count);
+            Assert.Equal(1, store.GetConnectionCount());
+            Assert.Equal(1, store.GetCredentialCount());
+            Assert.Same(first, link.LinkedObject);
+            Assert.Equal(new[] { link }, store.GetLinksToObject(first));
+            Assert.Equal(new[] { link }, first.GetLinks());
+
+            var raised = new List<string>();
+            store.ObjectConnected += (sender, e) => raised.Add("on " + e.RoyalObject.Name);
+            store.ObjectDisconnected += (sender, e) => raised.Add("off " + e.RoyalObject.Name);
+            first.Connect();
+            int connections = 0, connected = 0;
+            store.GetConnectionAndConnectedCount(ref connections, ref connected);
+            Assert.Equal((1, 1), (connections, connected));
+            Assert.True(folder.IsConnected);
+            first.Disconnect();
+            connections = connected = 0;
+            store.GetConnectionAndConnectedCount(ref connections, ref connected);
+            Assert.Equal((1, 0), (connections, connected));
+            Assert.Equal(new[] { "on Same", "off Same" }, raised);
+        }
+
+        [Fact]
+        public void DocumentsAreListedUnsavedAndSortedForDisplay()
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            DallaRex application = store.CreateNewDocument(true);
+            DallaRex b = store.CreateNewDocument();
+            b.Name = "b";
+            DallaRex a = store.CreateNewDocument();
+            a.Name = "a";
+            foreach (DallaRex document in store.DallaRexs)
+                document.UpdateSavedToDiskStatus();
+
+            NewFolder(store, b, "changed");
+
+            Assert.Equal(new[] { b }, store.GetUnsavedDocuments());
+            Assert.Equal(new[] { a, b, application }, store.GetDocumentsSortedForDisplay());
+        }
+
+        [Theory]
+        [InlineData("RoyalRDSConnection,RoyalSSHConnection", "RoyalConnection")]
+        [InlineData("RoyalRDSConnection,RoyalRDSConnection", "RoyalRDSConnection")]
+        [InlineData("RoyalFolder,RoyalRDSConnection", "RoyalObject")]
+        [InlineData("DallaRex,RoyalFolder", "RoyalFolder")]
+        [InlineData("RoyalToDo,RoyalCredential", "RoyalBase")]
+        public void CommonBaseClassIsTheLastSharedType(string typeNames, string expected)
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            List<RoyalBase> objects = typeNames.Split(',').Select(store.CreateNewRoyalObjectByName).ToList();
+            Assert.Equal(expected, store.GetCommonBaseClassName(objects));
+        }
+
+        // job 6
+        private class FolderRetriever : RoyalObjectDashboardItemRetrieverBase
+        {
+            public FolderRetriever(RoyalBase contextObject) : base(contextObject) { }
+
+            protected override IEnumerable<RoyalBase> GetRoyalObjectList(RoyalBase contextObject)
+            {
+                return ((RoyalFolder)contextObject).GetChildren(false);
+            }
+        }
+
+        [Fact]
+        public void FolderObjectsBecomeDisplayRows()
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            DallaRex document = store.CreateNewDocument(true, true);
+            document.Name = "Doc";
+            RoyalFolder folder = NewFolder(store, document, "Servers");
+            RoyalRDSConnection connection = NewObject<RoyalRDSConnection>(folder, "Web");
+            connection.URI = "web.example";
+            connection.Description = "front";
+            connection.CustomField1 = "rack 1";
+            connection.CredentialMode = 2;
+            connection.CredentialUsername = "admin";
+            connection.CredentialPassword = "pw";
+            RoyalFolder sub = NewFolder(store, folder, "Sub");
+            NewObject<RoyalToDo>(sub, "Task");
+
+            DisplayRow row = connection.GetDisplayRow();
+            Assert.Equal(("Web", "web.example", "3389", "front", "Remote Desktop Connection"), (row.Name, row.URI, row.Port, row.Description, row.ObjectType));
+            Assert.Equal(("Servers", "Doc/Servers", "admin", "Yes", "rack 1", connection.ID.ToString(), "No"), (row.ParentFolder, row.Path, row.UserName, row.HasPassword, row.CustomField1, row.ID, row.IsConnected));
+
+            Assert.Equal(new[] { "Web", "Sub", "Task" }, folder.FolderObjectsAsDisplayRowList(true).Select(r => r.Name));
+            Assert.Equal(new[] { "Web", "Sub" }, folder.FolderObjectsAsDisplayRowList(false).Select(r => r.Name));
+            Assert.Equal(new[] { "Web", "Sub" }, folder.FolderObjectsAsDisplayRowList(true, 2).Select(r => r.Name));
+        }
+
+        [Fact]
+        public void DashboardRetrieverListsTheFoldersObjects()
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            DallaRex document = store.CreateNewDocument();
+            RoyalFolder folder = NewFolder(store, document, "Servers");
+            NewObject<RoyalRDSConnection>(folder, "One");
+            NewObject<RoyalToDo>(folder, "Two");
+            using (var retriever = new FolderRetriever(folder))
+            {
+                Assert.Equal(new[] { "One", "Two" }, retriever.Retrieve().DisplayRows.Select(r => r.Name));
+
+                var done = new System.Threading.ManualResetEventSlim();
+                RoyalObjectDashboardItemRetrieverEventArgs result = null;
+                retriever.DataRetrieved += (sender, e) => { result = e; done.Set(); };
+                retriever.FilterObject = folder;
+                retriever.RetrieveAsync();
+                Assert.True(done.Wait(10000));
+                Assert.Null(result.Error);
+                Assert.Same(folder, result.FilterObject);
+                Assert.Equal(new[] { "One", "Two" }, result.Data.DisplayRows.Select(r => r.Name));
+            }
+            using (var failing = new FolderRetriever(null))
+            {
+                Assert.Throws<NullReferenceException>(() => failing.Retrieve());
+            }
+        }
+
+        // job 7
+        [Fact]
+        public void SelectionInfoFlagsAMixedSelection()
+        {
+            RoyalStore store = DocumentFileTests.NewStore();
+            DallaRex document = store.CreateNewDocument();
+            RoyalFolder folder = NewFolder(store, document, "F");
+            RoyalRDSConnection connected = NewObject<RoyalRDSConnection>(folder, "On");
+            RoyalSSHConnection idle = NewObject<RoyalSSHConnection>(folder, "Off");
+            RoyalToDo open = NewObject<RoyalToDo>(folder, "Open");
+            open.Status = (int)RoyalToDoStatusTypes.Open;
+            RoyalToDo complete = NewObject<RoyalToDo>(folder, "Done");
+            complete.Status = (int)RoyalToDoStatusTypes.Complete;
+            connected.Connect();
+            connected.Favorite = true;
+
+            var info = new RoyalObjectSelectionInfo(new List<RoyalBase> { connected, idle, folder, open, complete });
+
+            Assert.Equal(
+                (false, false, false, false, false, false, false, false),
+                (info.IsSingleObject, info.AllSameType, info.AllConnections, info.AllFolders, info.AllFavorites, info.NoFavorites, info.AllToDosCompleted, info.NoToDosCompleted));
+            Assert.Equal(
+                (true, true, true, true, false, false, false),
+                (info.AtLeastOneConnection, info.AtLeastOneConnectedConnection, info.AtLeastOneDisconnectedConnection, info.AtLeastOneToDo, info.AtLeastOneCredential, info.AtLeastOneDocument, info.AtLeastOneImmutableFolder));
+
+            info.Selection = new List<RoyalBase> { complete };
+            Assert.Equal((true, true, false, true), (info.IsSingleObject, info.AllToDosCompleted, info.NoToDosCompleted, info.NoFavorites));
+            info.Selection = new List<RoyalBase> { folder, document.Trashcan, document };
+            Assert.Equal((true, true, true, false), (info.AllFolders, info.AtLeastOneImmutableFolder, info.AtLeastOneDocument, info.AtLeastOneApplicationDocument));
         }
     }
 }
