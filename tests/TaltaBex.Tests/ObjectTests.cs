@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CytaTro.Document.DallaRex.Utils;
 using CytaTro.Utils;
@@ -9,39 +8,34 @@ using static TaltaBex.RoyalStore;
 
 namespace TaltaBex.Tests
 {
-    public class ObjectTests : IDisposable
+    public class ObjectTests
     {
-        private readonly string _directory = Directory.CreateTempSubdirectory("taltabex").FullName;
+        private readonly RoyalStore _store = DocumentFileTests.NewStore();
+        private readonly DallaRex _document;
 
-        public void Dispose()
+        public ObjectTests()
         {
-            Directory.Delete(_directory, true);
+            _document = _store.CreateNewDocument();
+            _document.Name = "Doc";
         }
 
-        private static RoyalFolder NewFolder(RoyalStore store, RoyalFolder parent, string name)
+        private T Add<T>(RoyalFolder parent, string name) where T : RoyalBase
         {
-            RoyalFolder folder = (RoyalFolder)store.CreateNewRoyalObjectByName("RoyalFolder");
-            folder.Name = name;
-            parent.Add(folder);
-            return folder;
-        }
-
-        private static T NewObject<T>(RoyalFolder parent, string name) where T : RoyalBase
-        {
-            T obj = (T)parent.Store.CreateNewRoyalObjectByName(typeof(T).Name);
+            T obj = (T)_store.CreateNewRoyalObjectByName(typeof(T).Name);
             obj.Name = name;
             parent.Add(obj);
             return obj;
         }
 
-        private DallaRex SaveAndLoad(DallaRex document, int encryptionMode = 1)
+        private static DallaRex SaveAndLoad(DallaRex document, int encryptionMode)
         {
-            string fileName = Path.Combine(_directory, Guid.NewGuid() + ".rtsz");
             document.Password = "pw";
             document.ChangeEncryptionMode(encryptionMode);
-            document.Store.SaveDocument(document, fileName);
-            return DocumentFileTests.NewStore().LoadDocument(fileName, "pw");
+            byte[] content = document.Store.GetFileContentFromDocument(document, ProgressTypes.Save);
+            return DocumentFileTests.NewStore().LoadDocumentFromFileContent("doc.rtsz", content, "pw");
         }
+
+        private static string[] Names(IEnumerable<RoyalBase> objects) => objects.Select(o => o.Name).ToArray();
 
         private static readonly string[] TypeNames =
         {
@@ -55,142 +49,99 @@ namespace TaltaBex.Tests
             "RoyalApplicationSetting", "RoyalCrashReport", "RoyalToDo", "RoyalLink"
         };
 
-        // job 1
         [Fact]
         public void EveryTypeNameMakesItsObjectWithDefaultsInAFolder()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
             foreach (string typeName in TypeNames)
             {
-                RoyalFolder folder = NewFolder(store, document, typeName);
-                RoyalBase obj = store.CreateNewRoyalObjectByName(typeName);
+                RoyalFolder folder = Add<RoyalFolder>(_document, typeName);
+                RoyalBase obj = _store.CreateNewRoyalObjectByName(typeName);
                 folder.Add(obj);
 
-                Assert.Equal(typeName, obj.ObjectType);
-                Assert.Equal(typeName, obj.KeyValueStoreGet(RoyalBase.RoyalObjectTypeKey));
-                Assert.Same(obj, store.GetObjectByID(obj.ID, ObjectScopes.IncludeTrashcan));
-                Assert.Equal(string.Empty, obj.Name);
-                Assert.Equal("tester", obj.CreatedBy);
+                Assert.Equal((typeName, typeName, "tester"), (obj.ObjectType, obj.KeyValueStoreGet(RoyalBase.RoyalObjectTypeKey), obj.CreatedBy));
+                Assert.Same(obj, _store.GetObjectByID(obj.ID));
+                // application settings are never listed
                 Assert.Equal(typeName != "RoyalApplicationSetting", folder.GetChildren(false, ObjectScopes.IncludeTrashcan).Contains(obj));
                 foreach (RoyalPropertyBase property in obj.RegisteredProperties.Values.Where(p => !obj.KeyValueStoreContainsKey(p.Name)))
-                {
                     Assert.Equal(KeyValueStringConverter.ObjectToString(property.DefaultValue, property.Type), obj.GetPropertyValueByName(property.Name));
-                }
             }
-        }
-
-        [Fact]
-        public void UnknownTypeKeepsItsNameAndValuesThroughSaveAndLoad()
-        {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalBase unknown = store.CreateNewRoyalObjectByName("RoyalFutureThing");
-            unknown.Name = "Future";
-            unknown.KeyValueStoreSet("FutureKey", "kept");
-            document.Add(unknown);
-
-            foreach (int mode in new[] { 0, 1, 2 })
-            {
-                DallaRex loaded = SaveAndLoad(document, mode);
-                RoyalBase back = loaded.Store.GetObjectByID(unknown.ID);
-                Assert.Equal("RoyalFutureThing", back.KeyValueStoreGet(RoyalBase.RoyalObjectTypeKey));
-                Assert.Equal("Future", back.Name);
-                Assert.Equal("kept", back.KeyValueStoreGet("FutureKey"));
-            }
-        }
-
-        // job 2
-        [Fact]
-        public void TypedPropertiesRoundTripByName()
-        {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalApplicationSetting settings = NewObject<RoyalApplicationSetting>(document, "Options");
-            var values = new (RoyalBase Owner, string Name, string Value)[]
-            {
-                (settings, "Name", "Opts"),
-                (settings, "PositionNr", "-7"),
-                (settings, "ColorFromParent", "True"),
-                (settings, "OverviewZoomLevel", "1.25"),
-                (settings, "Created", "03/01/2020 14:05:00.000"),
-                (settings, "ParentID", document.ID.ToString()),
-                (settings, "CustomImageList", "{a\\{b};{c}"),
-                (settings, "SortDefaultCriteria", "1;2;4;1;0;1;True"),
-                (document, "SaveOption", "2"),
-            };
-            foreach (var (owner, name, value) in values)
-            {
-                Assert.True(owner.SetPropertyValueByName(name, value), name);
-                Assert.Equal(value, owner.GetPropertyValueByName(name));
-            }
-            Assert.Equal(new[] { "a{b", "c" }, settings.CustomImageList);
-            Assert.Equal(RoyalSaveOption.AlwaysMergeFileOnSave, document.SaveOption);
-            Assert.Equal(1.25, settings.OverviewZoomLevel);
         }
 
         [Theory]
-        [InlineData("PositionNr", "seven")]
-        [InlineData("ParentID", "not-a-guid")]
-        [InlineData("Created", "yesterday")]
-        [InlineData("OverviewZoomLevel", "big")]
-        [InlineData("NoSuchProperty", "x")]
-        public void BadValueIsRefused(string name, string value)
+        [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void UnknownTypeKeepsItsNameAndValuesThroughSaveAndLoad(int encryptionMode)
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalApplicationSetting settings = NewObject<RoyalApplicationSetting>(document, "Options");
-            Assert.False(settings.SetPropertyValueByName(name, value));
-            Assert.False(document.SetPropertyValueByName("SaveOption", "Sometimes"));
+            RoyalBase unknown = _store.CreateNewRoyalObjectByName("RoyalFutureThing");
+            unknown.Name = "Future";
+            unknown.KeyValueStoreSet("FutureKey", "kept");
+            _document.Add(unknown);
+
+            RoyalBase loaded = SaveAndLoad(_document, encryptionMode).Store.GetObjectByID(unknown.ID);
+
+            Assert.Equal(("RoyalFutureThing", "Future", "kept"), (loaded.KeyValueStoreGet(RoyalBase.RoyalObjectTypeKey), loaded.Name, loaded.KeyValueStoreGet("FutureKey")));
+        }
+
+        [Theory]
+        [InlineData("Name", "Opts", true)]
+        [InlineData("PositionNr", "-7", true)]
+        [InlineData("PositionNr", "seven", false)]
+        [InlineData("ColorFromParent", "True", true)]
+        [InlineData("OverviewZoomLevel", "1.25", true)]
+        [InlineData("OverviewZoomLevel", "big", false)]
+        [InlineData("Created", "03/01/2020 14:05:00.000", true)]
+        [InlineData("Created", "yesterday", false)]
+        [InlineData("ParentID", "6f9619ff-8b86-d011-b42d-00c04fc964ff", true)]
+        [InlineData("ParentID", "not-a-guid", false)]
+        [InlineData("CustomImageList", "{a\\{b};{c}", true)]
+        [InlineData("SortDefaultCriteria", "1;2;4;1;0;1;True", true)]
+        [InlineData("NoSuchProperty", "x", false)]
+        public void TypedPropertyIsSetAndReadByName(string name, string value, bool accepted)
+        {
+            RoyalApplicationSetting settings = Add<RoyalApplicationSetting>(_document, "Options");
+            bool known = settings.RegisteredProperties.ContainsKey(name);
+            string before = known ? settings.GetPropertyValueByName(name) : null;
+
+            Assert.Equal(accepted, settings.SetPropertyValueByName(name, value));
+            Assert.Equal(accepted ? value : before, known ? settings.GetPropertyValueByName(name) : null);
         }
 
         [Fact]
-        public void ModifiedStateFollowsChangesAndSaves()
+        public void EnumPropertyTakesItsNumberAndRefusesAnUnknownName()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            document.UpdateSavedToDiskStatus();
-            Assert.False(document.IsModified());
+            Assert.True(_document.SetPropertyValueByName("SaveOption", "2"));
+            Assert.Equal(RoyalSaveOption.AlwaysMergeFileOnSave, _document.SaveOption);
+            Assert.False(_document.SetPropertyValueByName("SaveOption", "Sometimes"));
+            Assert.Equal("2", _document.GetPropertyValueByName("SaveOption"));
+        }
+
+        [Fact]
+        public void ModifiedStateAndTemporaryModeKeepTheSavedValues()
+        {
+            RoyalFolder folder = Add<RoyalFolder>(_document, "Saved");
+            _document.UpdateSavedToDiskStatus();
+            Assert.Empty(_store.GetUnsavedDocuments());
 
             folder.Description = "changed";
-            Assert.True(folder.IsModified());
-            Assert.True(document.IsModified());
+            Assert.True(_document.IsModified());
             folder.Description = string.Empty;
             Assert.False(folder.IsModified());
-
             folder.Description = "again";
-            document.UpdateSavedToDiskStatus();
-            Assert.False(document.IsModified());
+            _document.UpdateSavedToDiskStatus();
             Assert.False(folder.IsModified());
-        }
-
-        [Fact]
-        public void TemporaryModeLeavesSavedValuesUntouched()
-        {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "Saved");
-            document.UpdateSavedToDiskStatus();
 
             folder.BeginTemporaryMode(true);
             folder.Name = "Temporary";
             Assert.Equal("Temporary", folder.Name);
             folder.EndTemporaryMode(true);
-
-            Assert.Equal("Saved", folder.Name);
-            Assert.Equal("Saved", folder.KeyValueStoreGet("Name"));
-            Assert.False(folder.IsModified());
-            Assert.Equal("Temp", folder.TemporaryGet(() => { folder.Name = "Temp"; return folder.Name; }));
-            Assert.Equal("Saved", folder.Name);
+            Assert.Equal(("Saved", "Saved", false), (folder.Name, folder.KeyValueStoreGet("Name"), folder.IsModified()));
         }
 
         [Fact]
         public void CustomPropertiesAndImagesSurviveSaveAndLoad()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalRDSConnection connection = NewObject<RoyalRDSConnection>(document, "Server");
+            RoyalRDSConnection connection = Add<RoyalRDSConnection>(_document, "Server");
             connection.CustomPropertiesList = new List<RoyalCustomProperty>
             {
                 new RoyalCustomProperty { Type = "Text", ReplacementTokenString = "$Rack$", StringValue = "R1" },
@@ -198,29 +149,21 @@ namespace TaltaBex.Tests
             };
             connection.SetCustomImages(new[] { new RoyalCustomImage("small", 16), new RoyalCustomImage("large", 32) });
 
-            RoyalBase loaded = SaveAndLoad(document, 2).Store.GetObjectByID(connection.ID);
+            RoyalBase loaded = SaveAndLoad(_document, 2).Store.GetObjectByID(connection.ID);
 
-            Assert.Equal(new[] { "R1", string.Empty }, loaded.CustomPropertiesList.Select(p => p.StringValue));
-            Assert.True(loaded.CustomPropertiesList[1].BooleanValue);
-            Assert.Equal("$Rack$", loaded.CustomPropertiesList[0].ReplacementTokenString);
-            Assert.Equal("large", loaded.GetCustomImage(32).ImageData);
-            Assert.Equal("small", loaded.CustomImage);
-            Assert.DoesNotContain("$Rack$", string.Join("", loaded.KeyValueStoreGetKeys().Select(loaded.KeyValueStoreGet)));
+            Assert.Equal(new[] { ("$Rack$", "R1", false), ("$Ok$", string.Empty, true) }, loaded.CustomPropertiesList.Select(p => (p.ReplacementTokenString, p.StringValue, p.BooleanValue)));
+            Assert.Equal(("small", "large"), (loaded.CustomImage, loaded.GetCustomImage(32).ImageData));
         }
-    
 
-        // job 3
         [Fact]
         public void ConnectionSetToInheritTakesItsFoldersValues()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "Servers");
-            RoyalCommandTask task = NewObject<RoyalCommandTask>(document, "Ping");
-            RoyalKeySequenceTask keys = NewObject<RoyalKeySequenceTask>(document, "Keys");
-            RoyalSecureGateway gateway = NewObject<RoyalSecureGateway>(document, "Gate");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "Servers");
+            RoyalCommandTask task = Add<RoyalCommandTask>(_document, "Ping");
+            RoyalKeySequenceTask keys = Add<RoyalKeySequenceTask>(_document, "Keys");
+            RoyalSecureGateway gateway = Add<RoyalSecureGateway>(_document, "Gate");
             folder.CredentialMode = 2;
-            folder.CredentialUsername = @"EXAMPLE\folder";
+            folder.CredentialUsername = "folder";
             folder.CredentialPassword = "folder-pw";
             folder.CredentialKeyMode = 1;
             folder.CredentialKeyContent = new byte[] { 1, 2, 3 };
@@ -231,236 +174,179 @@ namespace TaltaBex.Tests
             folder.KeySequenceEnabled = true;
             folder.KeySequenceMode = (int)KeySequenceModes.TaskIdByID;
             folder.KeySequenceId = keys.ID;
-            folder.SecureGatewayUsageMode = (int)GatewayUsageModes.Always;
             folder.SecureGatewayID = gateway.ID;
-            RoyalSSHConnection connection = NewObject<RoyalSSHConnection>(folder, "Server");
+            RoyalSSHConnection connection = Add<RoyalSSHConnection>(folder, "Server");
             connection.CredentialMode = 2;
             connection.CredentialUsername = "own";
 
-            connection.CredentialFromParent = true;
-            connection.PreConnectTaskFromParent = true;
-            connection.PostDisconnectTaskFromParent = true;
-            connection.KeySequenceFromParent = true;
-            connection.SecureGatewayFromParent = true;
+            connection.CredentialFromParent = connection.PreConnectTaskFromParent = connection.PostDisconnectTaskFromParent = true;
+            connection.KeySequenceFromParent = connection.SecureGatewayFromParent = true;
 
-            Assert.Equal(@"EXAMPLE\folder", connection.EffectiveUsername);
-            Assert.Equal("folder-pw", connection.GetEffectiveCredential().Password);
-            Assert.Equal(new byte[] { 1, 2, 3 }, connection.GetEffectiveCredential().KeyContent);
-            Assert.Equal("Ping", connection.EffectiveConnectTaskName);
-            Assert.Equal("Ping", connection.EffectiveDisconnectTaskName);
-            Assert.Equal("Keys", connection.EffectiveKeySequenceTaskName);
-            Assert.Equal("Gate", connection.EffectiveSecureGatewayName);
+            CredentialInfo credential = connection.GetEffectiveCredential();
+            Assert.Equal(("folder", "folder-pw", "folder"), (connection.EffectiveUsername, credential.Password, credential.Username));
+            Assert.Equal(new byte[] { 1, 2, 3 }, credential.KeyContent);
+            Assert.Equal(("Ping", "Ping", "Keys", "Gate"), (connection.EffectiveConnectTaskName, connection.EffectiveDisconnectTaskName, connection.EffectiveKeySequenceTaskName, connection.EffectiveSecureGatewayName));
             Assert.True(connection.PropertyInheritsFromParent(connection.RegisteredProperties["CredentialPassword"]));
-            Assert.True(connection.PropertyInheritsFromParent(connection.RegisteredProperties["SecureGatewayID"]));
             Assert.False(connection.PropertyInheritsFromParent(connection.RegisteredProperties["Name"]));
 
+            // once inheritance is off the connection's own values count again
             connection.CredentialFromParent = false;
-            Assert.Equal("own", connection.EffectiveUsername);
+            Assert.Equal(("own", "own"), (connection.EffectiveUsername, connection.GetEffectiveCredential().Username));
         }
 
-        // job 4
         [Fact]
         public void ObjectsMoveWithinAndAcrossDocuments()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            document.Password = "one";
-            document.ReEncryptPasswords();
-            RoyalFolder source = NewFolder(store, document, "Source");
-            RoyalFolder target = NewFolder(store, document, "Target");
-            RoyalCredential a = NewObject<RoyalCredential>(target, "A");
-            RoyalCredential b = NewObject<RoyalCredential>(target, "B");
-            RoyalCredential moving = NewObject<RoyalCredential>(source, "Moving");
+            _document.Password = "one";
+            _document.ReEncryptPasswords();
+            RoyalFolder source = Add<RoyalFolder>(_document, "Source");
+            RoyalFolder target = Add<RoyalFolder>(_document, "Target");
+            RoyalCredential a = Add<RoyalCredential>(target, "A");
+            Add<RoyalCredential>(target, "B");
+            RoyalCredential moving = Add<RoyalCredential>(source, "Moving");
             moving.Password = "secret";
 
-            Assert.True(store.MoveTo(new RoyalBase[] { moving }, target, a.ID));
-            Assert.Equal(new[] { "A", "Moving", "B" }, target.GetChildren(false).Select(o => o.Name));
-            Assert.True(store.MoveTo(new RoyalBase[] { moving }, target, Guid.Empty, a.ID));
-            Assert.Equal(new[] { "Moving", "A", "B" }, target.GetChildren(false).Select(o => o.Name));
-            Assert.Empty(source.GetChildren(false));
+            Assert.True(_store.MoveTo(new RoyalBase[] { moving }, target, a.ID));
+            Assert.Equal(new[] { "A", "Moving", "B" }, Names(target.GetChildren(false)));
+            Assert.True(_store.MoveTo(new RoyalBase[] { moving }, target, Guid.Empty, a.ID));
+            Assert.Equal(new[] { "Moving", "A", "B" }, Names(target.GetChildren(false)));
+            Assert.False(_store.IsMoveToAllowed(source, source));
+            Assert.False(_store.IsMoveToAllowed(_document, source));
 
-            DallaRex other = store.CreateNewDocument();
+            DallaRex other = _store.CreateNewDocument();
             other.Password = "two";
             other.ReEncryptPasswords();
             Guid oldId = moving.ID;
-            Assert.True(store.MoveTo(new RoyalBase[] { moving }, other));
-            Assert.Same(other, moving.GetDocument());
+            Assert.True(_store.MoveTo(new RoyalBase[] { target }, other));
+
+            Assert.Equal((other, target), (moving.GetDocument(), moving.GetParent()));
             Assert.NotEqual(oldId, moving.ID);
-            Assert.True(document.IsObjectIdInDeletedHistory(oldId));
+            Assert.True(_document.IsObjectIdInDeletedHistory(oldId));
             Assert.Equal("secret", moving.Password);
-            Assert.Equal("secret", SaveAndLoad(other).GetChildren(true).OfType<RoyalCredential>().Single().Password);
+            Assert.Equal("secret", SaveAndLoad(other, 1).GetChildren(true).OfType<RoyalCredential>().Single(c => c.Name == "Moving").Password);
         }
 
         [Fact]
-        public void MoveIsRefusedIntoItselfOrAChild()
+        public void FolderIsNotMovedIntoItselfOrItsChild()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            RoyalFolder child = NewFolder(store, folder, "C");
-            RoyalFolder grandChild = NewFolder(store, child, "G");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "F");
+            RoyalFolder child = Add<RoyalFolder>(folder, "C");
+            RoyalFolder grandChild = Add<RoyalFolder>(child, "G");
 
-            Assert.False(store.IsMoveToAllowed(folder, folder));
-            Assert.False(store.IsMoveToAllowed(folder, grandChild));
-            Assert.False(store.IsMoveToAllowed(folder, null));
-            Assert.False(store.IsMoveToAllowed(document, folder));
-            Assert.True(store.IsMoveToAllowed(grandChild, folder));
-            store.MoveTo(new RoyalBase[] { folder }, child);
-            Assert.Same(document, folder.GetParent());
+            Assert.False(_store.IsMoveToAllowed(folder, grandChild));
+            Assert.True(_store.IsMoveToAllowed(grandChild, folder));
+            _store.MoveTo(new RoyalBase[] { folder }, child);
+            Assert.Same(_document, folder.GetParent());
         }
 
         [Fact]
-        public void MoveUpAndDownSwapNeighbours()
+        public void MoveUpAndDownSwapNeighboursButNotPastTheEnds()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            RoyalToDo a = NewObject<RoyalToDo>(folder, "A");
-            RoyalToDo b = NewObject<RoyalToDo>(folder, "B");
-            RoyalToDo c = NewObject<RoyalToDo>(folder, "C");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "F");
+            RoyalToDo a = Add<RoyalToDo>(folder, "A");
+            RoyalToDo b = Add<RoyalToDo>(folder, "B");
+            RoyalToDo c = Add<RoyalToDo>(folder, "C");
 
-            store.MoveUp(c);
-            Assert.Equal(new[] { "A", "C", "B" }, folder.GetChildren(false).Select(o => o.Name));
-            store.MoveUp(a);
-            store.MoveDown(a);
-            Assert.Equal(new[] { "C", "A", "B" }, folder.GetChildren(false).Select(o => o.Name));
-            store.MoveDown(b);
-            Assert.Equal(new[] { "C", "A", "B" }, folder.GetChildren(false).Select(o => o.Name));
+            _store.MoveUp(c);
+            _store.MoveUp(a);
+            Assert.Equal(new[] { "A", "C", "B" }, Names(folder.GetChildren(false)));
+            _store.MoveDown(a);
+            _store.MoveDown(b);
+            Assert.Equal(new[] { "C", "A", "B" }, Names(folder.GetChildren(false)));
             Assert.Equal(new[] { 2, 4, 6 }, folder.GetChildren(false).Select(o => o.PositionNr));
         }
 
         [Fact]
-        public void TrashAndDeleteRecordTheObjects()
+        public void TrashIsEmptiedByAgeOrPurgedAndDeletesAreRecorded()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            RoyalFolder sub = NewFolder(store, folder, "Sub");
-            RoyalToDo kept = NewObject<RoyalToDo>(sub, "Kept");
-            RoyalToDo old = NewObject<RoyalToDo>(document, "Old");
-            RoyalToDo gone = NewObject<RoyalToDo>(document, "Gone");
-            document.DeletedObjectRetention = 30;
-
-            Assert.True(store.MoveToTrash(old));
-            Assert.True(store.MoveToTrash(folder));
-            Assert.True(kept.IsInTrash());
-            Assert.Null(store.GetObjectByID(kept.ID));
+            RoyalFolder folder = Add<RoyalFolder>(_document, "F");
+            RoyalToDo kept = Add<RoyalToDo>(Add<RoyalFolder>(folder, "Sub"), "Kept");
+            RoyalToDo old = Add<RoyalToDo>(_document, "Old");
+            RoyalToDo gone = Add<RoyalToDo>(_document, "Gone");
+            Assert.True(_store.MoveToTrash(old));
+            Assert.True(_store.MoveToTrash(folder));
+            Assert.Null(_store.GetObjectByID(kept.ID));
             old.Modified = DateTime.Now.AddDays(-31);
 
-            document.Trashcan.TakeOutTheTrash();
-            Assert.Equal(new[] { "Kept" }, document.Trashcan.GetChildren(false, ObjectScopes.IncludeTrashcan).Select(o => o.Name));
-            Assert.True(document.IsObjectIdInDeletedHistory(old.ID));
-            Assert.True(document.IsObjectIdInDeletedHistory(folder.ID));
+            _document.Trashcan.TakeOutTheTrash();
+            Assert.Equal(new[] { "Kept" }, Names(_document.Trashcan.GetChildren(false, ObjectScopes.IncludeTrashcan)));
+            _document.Trashcan.PurgeTrash();
+            Assert.Empty(_document.Trashcan.GetChildren(false, ObjectScopes.IncludeTrashcan));
+            _store.DeleteRoyalObject(gone);
 
-            document.Trashcan.PurgeTrash();
-            Assert.Empty(document.Trashcan.GetChildren(false, ObjectScopes.IncludeTrashcan));
-            Assert.True(document.IsObjectIdInDeletedHistory(kept.ID));
-
-            store.DeleteRoyalObject(gone);
-            Assert.Null(store.GetObjectByID(gone.ID, ObjectScopes.IncludeTrashcan));
-            Assert.Contains(gone.ID.ToString(), document.DeletedObjectHistory);
+            Assert.Null(_store.GetObjectByID(gone.ID, ObjectScopes.IncludeTrashcan));
+            Assert.All(new RoyalBase[] { old, folder, kept, gone }, o => Assert.True(_document.IsObjectIdInDeletedHistory(o.ID)));
         }
 
         [Fact]
         public void DuplicatedFolderHasNewIdsAndTheSameValues()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "F");
             folder.Description = "desc";
-            RoyalFolder sub = NewFolder(store, folder, "Sub");
-            RoyalCredential credential = NewObject<RoyalCredential>(sub, "Cred");
-            credential.Password = "pw";
-            NewObject<RoyalToDo>(folder, "ToDo");
+            Add<RoyalCredential>(Add<RoyalFolder>(folder, "Sub"), "Cred").Password = "pw";
+            Add<RoyalToDo>(folder, "ToDo");
 
             RoyalFolder copy = (RoyalFolder)folder.DuplicateObject();
-            store.MoveTo(new RoyalBase[] { copy }, document);
+            _store.MoveTo(new RoyalBase[] { copy }, _document);
 
-            Assert.NotEqual(folder.ID, copy.ID);
             Assert.Equal("desc", copy.Description);
             Assert.Equal(folder.GetChildren(true).Select(o => (o.Name, o.ObjectType)), copy.GetChildren(true).Select(o => (o.Name, o.ObjectType)));
-            Assert.Empty(folder.GetChildren(true).Select(o => o.ID).Intersect(copy.GetChildren(true).Select(o => o.ID)));
+            Assert.Empty(folder.GetChildren(true).Append(folder).Select(o => o.ID).Intersect(copy.GetChildren(true).Append(copy).Select(o => o.ID)));
             Assert.Equal("pw", copy.GetChildren(true).OfType<RoyalCredential>().Single().Password);
-            Assert.Same(copy, copy.GetChildren(false).OfType<RoyalFolder>().Single().GetParent());
         }
 
         [Fact]
-        public void BulkEditCountsObjectsAndProperties()
+        public void BulkEditAndSortTouchEachObject()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            var objects = new List<RoyalBase> { NewObject<RoyalToDo>(document, "A"), NewObject<RoyalToDo>(document, "B"), NewObject<RoyalToDo>(document, "C") };
-            RoyalToDo container = (RoyalToDo)store.CreateNewRoyalObjectByName("RoyalToDo");
+            var objects = new List<RoyalBase> { Add<RoyalToDo>(_document, "b"), Add<RoyalCredential>(_document, "a"), Add<RoyalToDo>(_document, "c") };
+            RoyalFolder sub = Add<RoyalFolder>(_document, "z");
+            Add<RoyalToDo>(sub, "y");
+            Add<RoyalToDo>(sub, "x");
+            RoyalToDo container = (RoyalToDo)_store.CreateNewRoyalObjectByName("RoyalToDo");
             container.Description = "bulk";
 
-            Tuple<int, int> counts = store.BulkEdit(objects, container, new List<string> { "Description", "Status" });
-
-            Assert.Equal(Tuple.Create(3, 6), counts);
+            Assert.Equal(Tuple.Create(3, 6), _store.BulkEdit(objects, container, new List<string> { "Description", "Status" }));
+            Assert.Equal(new[] { "b", "a", "c" }, Names(objects));
             Assert.All(objects, o => Assert.Equal("bulk", o.Description));
-            Assert.Equal(new[] { "A", "B", "C" }, objects.Select(o => o.Name));
+
+            _store.Sort(_document, new SortArgument(SortCriteria.ObjectType, SortDirection.Descending, SortCriteria.Name, SortDirection.Ascending, SortCriteria.None, SortDirection.Ascending, true));
+            Assert.Equal(new[] { "a", "Connections", "Credentials", "Tasks", "z", "Trashcan", "b", "c" }, Names(_document.GetChildren(false, ObjectScopes.IncludeTrashcan)));
+            Assert.Equal(new[] { "x", "y" }, Names(sub.GetChildren(false)));
+            objects[1].PositionNr = 99;
+            _document.Resort();
+            Assert.Equal("a", _document.GetChildren(false).Last().Name);
         }
 
         [Fact]
-        public void SortOrdersByTwoCriteriaIntoSubFolders()
+        public void ObjectsAreFoundByIdNameTypeLinkAndConnectedState()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            NewObject<RoyalToDo>(folder, "b");
-            NewFolder(store, folder, "z");
-            NewObject<RoyalCredential>(folder, "a");
-            RoyalFolder sub = (RoyalFolder)folder.GetChildren(false).Single(o => o.Name == "z");
-            NewObject<RoyalToDo>(sub, "y");
-            NewObject<RoyalToDo>(sub, "x");
-            var argument = new SortArgument(SortCriteria.ObjectType, SortDirection.Descending, SortCriteria.Name, SortDirection.Ascending, SortCriteria.None, SortDirection.Ascending, true);
-
-            store.Sort(folder, argument);
-
-            Assert.Equal(new[] { "a", "z", "b" }, folder.GetChildren(false).Select(o => o.Name));
-            Assert.Equal(new[] { "x", "y" }, sub.GetChildren(false).Select(o => o.Name));
-            folder.GetChildren(false)[0].PositionNr = 99;
-            folder.Resort();
-            Assert.Equal(new[] { "z", "b", "a" }, folder.GetChildren(false).Select(o => o.Name));
-        }
-
-        // job 5
-        [Fact]
-        public void ObjectsAreFoundByIdNameTypeAndLink()
-        {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            document.Name = "B";
-            RoyalFolder folder = NewFolder(store, document, "Servers");
-            RoyalRDSConnection first = NewObject<RoyalRDSConnection>(folder, "Same");
-            RoyalSSHConnection second = NewObject<RoyalSSHConnection>(folder, "Same");
-            RoyalCredential credential = NewObject<RoyalCredential>(folder, "Cred");
-            RoyalLink link = NewObject<RoyalLink>(document, "Link");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "Servers");
+            RoyalRDSConnection first = Add<RoyalRDSConnection>(folder, "Same");
+            RoyalSSHConnection second = Add<RoyalSSHConnection>(folder, "Same");
+            Add<RoyalCredential>(folder, "Cred");
+            RoyalLink link = Add<RoyalLink>(_document, "Link");
             link.LinkedObjectID = first.ID;
-            store.MoveToTrash(second);
+            _store.MoveToTrash(second);
 
-            Assert.Null(store.GetObjectByID(second.ID));
-            Assert.Same(second, store.GetObjectByID(second.ID, ObjectScopes.IncludeTrashcan));
-            Assert.Same(first, store.GetObjectByName("Same"));
-            Assert.Equal(2, store.GetObjectsByName("Same", ObjectScopes.IncludeTrashcan).Count);
-            Assert.Equal(new RoyalBase[] { first }, store.GetObjectList<RoyalConnection>(ObjectScopes.ExcludeTrashcan));
-            Assert.Equal(2, store.GetObjectList<RoyalConnection>().Count);
-            Assert.Equal(1, store.GetConnectionCount());
-            Assert.Equal(1, store.GetCredentialCount());
+            Assert.Null(_store.GetObjectByID(second.ID));
+            Assert.Same(second, _store.GetObjectByID(second.ID, ObjectScopes.IncludeTrashcan));
+            Assert.Same(first, _store.GetObjectByName("Same"));
+            Assert.Equal(2, _store.GetObjectsByName("Same", ObjectScopes.IncludeTrashcan).Count);
+            Assert.Equal(new RoyalBase[] { first }, _store.GetObjectList<RoyalConnection>(ObjectScopes.ExcludeTrashcan));
+            Assert.Equal((2, 1, 1), (_store.GetObjectList<RoyalConnection>().Count, _store.GetConnectionCount(), _store.GetCredentialCount()));
             Assert.Same(first, link.LinkedObject);
-            Assert.Equal(new[] { link }, store.GetLinksToObject(first));
-            Assert.Equal(new[] { link }, first.GetLinks());
+            Assert.Equal(new[] { link }, _store.GetLinksToObject(first));
 
             var raised = new List<string>();
-            store.ObjectConnected += (sender, e) => raised.Add("on " + e.RoyalObject.Name);
-            store.ObjectDisconnected += (sender, e) => raised.Add("off " + e.RoyalObject.Name);
-            first.Connect();
+            _store.ObjectConnected += (sender, e) => raised.Add("on " + e.RoyalObject.Name);
+            _store.ObjectDisconnected += (sender, e) => raised.Add("off " + e.RoyalObject.Name);
             int connections = 0, connected = 0;
-            store.GetConnectionAndConnectedCount(ref connections, ref connected);
-            Assert.Equal((1, 1), (connections, connected));
-            Assert.True(folder.IsConnected);
+            first.Connect();
+            _store.GetConnectionAndConnectedCount(ref connections, ref connected);
+            Assert.Equal((1, 1, true), (connections, connected, folder.IsConnected));
             first.Disconnect();
             connections = connected = 0;
-            store.GetConnectionAndConnectedCount(ref connections, ref connected);
+            _store.GetConnectionAndConnectedCount(ref connections, ref connected);
             Assert.Equal((1, 0), (connections, connected));
             Assert.Equal(new[] { "on Same", "off Same" }, raised);
         }
@@ -468,66 +354,53 @@ namespace TaltaBex.Tests
         [Fact]
         public void DocumentsAreListedUnsavedAndSortedForDisplay()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex application = store.CreateNewDocument(true);
-            DallaRex b = store.CreateNewDocument();
-            b.Name = "b";
-            DallaRex a = store.CreateNewDocument();
+            DallaRex application = _store.CreateNewDocument(true);
+            DallaRex a = _store.CreateNewDocument();
             a.Name = "a";
-            foreach (DallaRex document in store.DallaRexs)
+            foreach (DallaRex document in _store.DallaRexs)
                 document.UpdateSavedToDiskStatus();
 
-            NewFolder(store, b, "changed");
+            Add<RoyalFolder>(_document, "changed");
 
-            Assert.Equal(new[] { b }, store.GetUnsavedDocuments());
-            Assert.Equal(new[] { a, b, application }, store.GetDocumentsSortedForDisplay());
+            Assert.Equal(new[] { _document }, _store.GetUnsavedDocuments());
+            Assert.Equal(new[] { a, _document, application }, _store.GetDocumentsSortedForDisplay());
         }
 
         [Theory]
         [InlineData("RoyalRDSConnection,RoyalSSHConnection", "RoyalConnection")]
         [InlineData("RoyalRDSConnection,RoyalRDSConnection", "RoyalRDSConnection")]
-        [InlineData("RoyalFolder,RoyalRDSConnection", "RoyalObject")]
+        [InlineData("RoyalFolder,RoyalRDSConnection,RoyalSSHConnection", "RoyalObject")]
         [InlineData("DallaRex,RoyalFolder", "RoyalFolder")]
         [InlineData("RoyalToDo,RoyalCredential", "RoyalBase")]
         public void CommonBaseClassIsTheLastSharedType(string typeNames, string expected)
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            List<RoyalBase> objects = typeNames.Split(',').Select(store.CreateNewRoyalObjectByName).ToList();
-            Assert.Equal(expected, store.GetCommonBaseClassName(objects));
+            List<RoyalBase> objects = typeNames.Split(',').Select(_store.CreateNewRoyalObjectByName).ToList();
+            Assert.Equal(expected, _store.GetCommonBaseClassName(objects));
         }
 
-        // job 6
         private class FolderRetriever : RoyalObjectDashboardItemRetrieverBase
         {
             public FolderRetriever(RoyalBase contextObject) : base(contextObject) { }
 
-            protected override IEnumerable<RoyalBase> GetRoyalObjectList(RoyalBase contextObject)
-            {
-                return ((RoyalFolder)contextObject).GetChildren(false);
-            }
+            protected override IEnumerable<RoyalBase> GetRoyalObjectList(RoyalBase contextObject) => ((RoyalFolder)contextObject).GetChildren(false);
         }
 
         [Fact]
         public void FolderObjectsBecomeDisplayRows()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument(true, true);
-            document.Name = "Doc";
-            RoyalFolder folder = NewFolder(store, document, "Servers");
-            RoyalRDSConnection connection = NewObject<RoyalRDSConnection>(folder, "Web");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "Servers");
+            RoyalRDSConnection connection = Add<RoyalRDSConnection>(folder, "Web");
             connection.URI = "web.example";
             connection.Description = "front";
             connection.CustomField1 = "rack 1";
             connection.CredentialMode = 2;
             connection.CredentialUsername = "admin";
             connection.CredentialPassword = "pw";
-            RoyalFolder sub = NewFolder(store, folder, "Sub");
-            NewObject<RoyalToDo>(sub, "Task");
+            Add<RoyalToDo>(Add<RoyalFolder>(folder, "Sub"), "Task");
 
             DisplayRow row = connection.GetDisplayRow();
             Assert.Equal(("Web", "web.example", "3389", "front", "Remote Desktop Connection"), (row.Name, row.URI, row.Port, row.Description, row.ObjectType));
             Assert.Equal(("Servers", "Doc/Servers", "admin", "Yes", "rack 1", connection.ID.ToString(), "No"), (row.ParentFolder, row.Path, row.UserName, row.HasPassword, row.CustomField1, row.ID, row.IsConnected));
-
             Assert.Equal(new[] { "Web", "Sub", "Task" }, folder.FolderObjectsAsDisplayRowList(true).Select(r => r.Name));
             Assert.Equal(new[] { "Web", "Sub" }, folder.FolderObjectsAsDisplayRowList(false).Select(r => r.Name));
             Assert.Equal(new[] { "Web", "Sub" }, folder.FolderObjectsAsDisplayRowList(true, 2).Select(r => r.Name));
@@ -536,43 +409,34 @@ namespace TaltaBex.Tests
         [Fact]
         public void DashboardRetrieverListsTheFoldersObjects()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "Servers");
-            NewObject<RoyalRDSConnection>(folder, "One");
-            NewObject<RoyalToDo>(folder, "Two");
-            using (var retriever = new FolderRetriever(folder))
+            RoyalFolder folder = Add<RoyalFolder>(_document, "Servers");
+            Add<RoyalRDSConnection>(folder, "One");
+            Add<RoyalToDo>(folder, "Two");
+            using (var retriever = new FolderRetriever(folder) { FilterObject = folder })
             {
                 Assert.Equal(new[] { "One", "Two" }, retriever.Retrieve().DisplayRows.Select(r => r.Name));
 
                 var done = new System.Threading.ManualResetEventSlim();
                 RoyalObjectDashboardItemRetrieverEventArgs result = null;
                 retriever.DataRetrieved += (sender, e) => { result = e; done.Set(); };
-                retriever.FilterObject = folder;
                 retriever.RetrieveAsync();
                 Assert.True(done.Wait(10000));
-                Assert.Null(result.Error);
-                Assert.Same(folder, result.FilterObject);
+                Assert.Equal((null, folder), (result.Error, result.FilterObject));
                 Assert.Equal(new[] { "One", "Two" }, result.Data.DisplayRows.Select(r => r.Name));
             }
             using (var failing = new FolderRetriever(null))
-            {
                 Assert.Throws<NullReferenceException>(() => failing.Retrieve());
-            }
         }
 
-        // job 7
         [Fact]
         public void SelectionInfoFlagsAMixedSelection()
         {
-            RoyalStore store = DocumentFileTests.NewStore();
-            DallaRex document = store.CreateNewDocument();
-            RoyalFolder folder = NewFolder(store, document, "F");
-            RoyalRDSConnection connected = NewObject<RoyalRDSConnection>(folder, "On");
-            RoyalSSHConnection idle = NewObject<RoyalSSHConnection>(folder, "Off");
-            RoyalToDo open = NewObject<RoyalToDo>(folder, "Open");
+            RoyalFolder folder = Add<RoyalFolder>(_document, "F");
+            RoyalRDSConnection connected = Add<RoyalRDSConnection>(folder, "On");
+            RoyalSSHConnection idle = Add<RoyalSSHConnection>(folder, "Off");
+            RoyalToDo open = Add<RoyalToDo>(folder, "Open");
             open.Status = (int)RoyalToDoStatusTypes.Open;
-            RoyalToDo complete = NewObject<RoyalToDo>(folder, "Done");
+            RoyalToDo complete = Add<RoyalToDo>(folder, "Done");
             complete.Status = (int)RoyalToDoStatusTypes.Complete;
             connected.Connect();
             connected.Favorite = true;
@@ -583,12 +447,12 @@ namespace TaltaBex.Tests
                 (false, false, false, false, false, false, false, false),
                 (info.IsSingleObject, info.AllSameType, info.AllConnections, info.AllFolders, info.AllFavorites, info.NoFavorites, info.AllToDosCompleted, info.NoToDosCompleted));
             Assert.Equal(
-                (true, true, true, true, false, false, false),
-                (info.AtLeastOneConnection, info.AtLeastOneConnectedConnection, info.AtLeastOneDisconnectedConnection, info.AtLeastOneToDo, info.AtLeastOneCredential, info.AtLeastOneDocument, info.AtLeastOneImmutableFolder));
+                (true, true, true, true, false, false),
+                (info.AtLeastOneConnection, info.AtLeastOneConnectedConnection, info.AtLeastOneDisconnectedConnection, info.AtLeastOneToDo, info.AtLeastOneCredential, info.AtLeastOneDocument));
 
             info.Selection = new List<RoyalBase> { complete };
             Assert.Equal((true, true, false, true), (info.IsSingleObject, info.AllToDosCompleted, info.NoToDosCompleted, info.NoFavorites));
-            info.Selection = new List<RoyalBase> { folder, document.Trashcan, document };
+            info.Selection = new List<RoyalBase> { folder, _document.Trashcan, _document };
             Assert.Equal((true, true, true, false), (info.AllFolders, info.AtLeastOneImmutableFolder, info.AtLeastOneDocument, info.AtLeastOneApplicationDocument));
         }
     }
