@@ -3426,7 +3426,9 @@ namespace TaltaBex
                             var savedCred = Store.GetObjectByID(eventArgs.SelectedCredential, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
-                                return new CredentialInfo(savedCred);
+                                var retCredInfo = new CredentialInfo(savedCred);
+                                retCredInfo.Username = GetUsernameForConnection(retCredInfo.Username); //Strip domain from Username
+                                return retCredInfo;
                             }
                         }
                         else return new CredentialInfo(eventArgs.SelectedUsername, eventArgs.SelectedPassword, string.Empty, null, string.Empty, Guid.Empty,false);

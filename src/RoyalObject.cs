@@ -312,7 +312,7 @@ namespace TaltaBex
         /// Public property
         /// Accessing property CredentialKeyMode
         /// </summary>
-        private static readonly RoyalProperty<int> _CredentialKeyMode = new RoyalProperty<int>("CredentialKeyMode", false)
+        private static readonly RoyalProperty<int> _CredentialKeyMode = new RoyalProperty<int>("CredentialKeyMode", _CredentialFromParent, false)
                                                 {
                                                     DefaultValue = (int)CredentialKeyModes.CredentialKeyFile,
                                                     Category = "Credentials",
@@ -1398,8 +1398,6 @@ namespace TaltaBex
         {
             get
             {
-                // CredentialKeyMode is the one credential setting built without
-                // _CredentialFromParent, so it is not tied to the credential inheritance flag.
                 return GetPropertyValue<int>(_CredentialKeyMode);
             }
 
