@@ -115,10 +115,10 @@ namespace TaltaBex.Tests
         }
 
         [Theory]
-        [InlineData("Missing", false, PromptReasons.NoCredFound)]
-        [InlineData("Admin", true, PromptReasons.Forced)]
-        [InlineData("Twice", false, PromptReasons.MultipleCredsFound)]
-        public void NameSearchAsksTheHandlerAndOmitsTheDomainOfItsPick(string name, bool force, PromptReasons reason)
+        [InlineData("Missing", false, PromptReasons.NoCredFound, 0)]
+        [InlineData("Admin", true, PromptReasons.Forced, 1)]
+        [InlineData("Twice", false, PromptReasons.MultipleCredsFound, 2)]
+        public void NameSearchAsksTheHandlerAndOmitsTheDomainOfItsPick(string name, bool force, PromptReasons reason, int candidates)
         {
             RoyalCredential admin = Credential("Admin");
             Credential("Twice");
@@ -133,7 +133,7 @@ namespace TaltaBex.Tests
             CredentialInfo info = connection.GetEffectiveCredential(force);
 
             Assert.Equal(reason, asked.PromptReason);
-            Assert.Equal(name == "Missing" ? 0 : name == "Twice" ? 2 : 1, asked.CredentialIDs.Count);
+            Assert.Equal(candidates, asked.CredentialIDs.Count);
             Assert.Equal(("admin", "s3cret", admin.ID), Of(info));
         }
 
@@ -282,6 +282,54 @@ namespace TaltaBex.Tests
             }
 
             Assert.Equal(expected, name.FindDuplicateName(_folder));
+        }
+
+        // Job 3: ad hoc connections.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AdHocConnectionFromATemplateAndAUri(bool withContext)
+        {
+            _store.CreateNewDocument(true);
+            _store.VerifyApplicationDocument();
+            RoyalCredential credential = Credential("Admin");
+            RoyalRDSConnection template = Add<RoyalRDSConnection>(_folder, "Template");
+            template.IsConnectionTemplate = true;
+            template.URI = "rdp://$URI$";
+            template.Description = "$EffectiveUsername$";
+            RoyalRDSConnection context = Add<RoyalRDSConnection>(_folder, "Context");
+            context.AssignObject(credential);
+            CredentialInfo given = withContext ? null : new CredentialInfo("given", "pw", string.Empty, string.Empty, Guid.Empty);
+
+            RoyalConnection adHoc = _store.GetAdHocConnection(template, withContext ? context : null, "host9", _store.AdHocFolder, false, given);
+
+            Assert.Equal("rdp://host9", adHoc.URI);
+            Assert.True(adHoc.IsAdHoc);
+            Assert.Same(_store.AdHocFolder, adHoc.GetParent());
+            Assert.Same(adHoc, _store.GetObjectByID(adHoc.ID));
+            Assert.Empty(_folder.GetDocument().Trashcan.GetChildren(true, ObjectScopes.IncludeTrashcan));
+            Assert.Equal(withContext ? (3, @"EXAMPLE\admin") : (2, "given"), (adHoc.CredentialMode, adHoc.Description));
+            Assert.Equal(withContext ? credential.ID : Guid.Empty, adHoc.CredentialId);
+        }
+
+        [Theory]
+        [InlineData(false, "pw")]
+        [InlineData(true, "$EffectivePassword$")]
+        public void AdHocCopyInAFolderTakesTheContextCredentialAndHidesPasswordsUnderLockdown(bool lockedDown, string description)
+        {
+            RoyalRDSConnection template = Add<RoyalRDSConnection>(_folder, "Plain");
+            template.URI = "pre-$URIS$";
+            template.Description = "$EffectivePassword$";
+            RoyalRDSConnection context = Add<RoyalRDSConnection>(_folder, "Context");
+            context.CredentialMode = 2;
+            context.CredentialUsername = "ctx";
+            context.CredentialPassword = "pw";
+
+            RoyalConnection copy = _store.GetAdHocConnection(template, context, "host8", _folder, lockedDown);
+
+            Assert.Equal(("pre-host8", false, description), (copy.URI, copy.IsAdHoc, copy.Description));
+            Assert.Same(_folder, copy.GetParent());
+            Assert.Equal((2, "ctx", "pw"), (copy.CredentialMode, copy.CredentialUsername, copy.CredentialPassword));
         }
     }
 }
