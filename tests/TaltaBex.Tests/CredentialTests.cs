@@ -7,23 +7,14 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class CredentialTests
+    public class CredentialTests : StoreTests
     {
         private const string NoReveal = "DoNotAllowRevealPasswords";
-        private readonly RoyalStore _store = DocumentFileTests.NewStore();
         private readonly RoyalFolder _folder;
 
         public CredentialTests()
         {
             _folder = Add<RoyalFolder>(_store.CreateNewDocument(), "Servers");
-        }
-
-        private T Add<T>(RoyalFolder parent, string name) where T : RoyalBase
-        {
-            T item = (T)_store.CreateNewRoyalObjectByName(typeof(T).Name);
-            item.Name = name;
-            parent.Add(item);
-            return item;
         }
 
         private RoyalObject Add(string type, RoyalFolder parent)

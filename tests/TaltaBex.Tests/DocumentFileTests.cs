@@ -6,15 +6,8 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class DocumentFileTests : IDisposable
+    public class DocumentFileTests : TempDirectoryTests
     {
-        private readonly string _directory = Directory.CreateTempSubdirectory("taltabex").FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(_directory, true);
-        }
-
         internal static RoyalStore NewStore()
         {
             AesSecurityInterface security = new AesSecurityInterface();

@@ -7,15 +7,8 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class DocumentTests : IDisposable
+    public class DocumentTests : TempDirectoryTests
     {
-        private readonly string _directory = Directory.CreateTempSubdirectory("taltabex").FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(_directory, true);
-        }
-
         private string FileName(string name = "doc.rtsz")
         {
             return Path.Combine(_directory, name);

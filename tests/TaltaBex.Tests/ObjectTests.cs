@@ -8,23 +8,14 @@ using static TaltaBex.RoyalStore;
 
 namespace TaltaBex.Tests
 {
-    public class ObjectTests
+    public class ObjectTests : StoreTests
     {
-        private readonly RoyalStore _store = DocumentFileTests.NewStore();
         private readonly DallaRex _document;
 
         public ObjectTests()
         {
             _document = _store.CreateNewDocument();
             _document.Name = "Doc";
-        }
-
-        private T Add<T>(RoyalFolder parent, string name) where T : RoyalBase
-        {
-            T obj = (T)_store.CreateNewRoyalObjectByName(typeof(T).Name);
-            obj.Name = name;
-            parent.Add(obj);
-            return obj;
         }
 
         private static DallaRex SaveAndLoad(DallaRex document, int encryptionMode)

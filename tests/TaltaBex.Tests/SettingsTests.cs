@@ -7,15 +7,8 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class SettingsTests : IDisposable
+    public class SettingsTests : TempDirectoryTests
     {
-        private readonly string _directory = Directory.CreateTempSubdirectory("taltabex").FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(_directory, true);
-        }
-
         private static RoyalStore NewApplicationStore()
         {
             RoyalStore store = DocumentFileTests.NewStore();

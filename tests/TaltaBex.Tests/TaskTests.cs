@@ -6,22 +6,13 @@ using Xunit;
 
 namespace TaltaBex.Tests
 {
-    public class TaskTests
+    public class TaskTests : StoreTests
     {
-        private readonly RoyalStore _store = DocumentFileTests.NewStore();
         private readonly RoyalFolder _folder;
 
         public TaskTests()
         {
             _folder = Add<RoyalFolder>(_store.CreateNewDocument(), "Servers");
-        }
-
-        private T Add<T>(RoyalFolder parent, string name) where T : RoyalBase
-        {
-            T item = (T)_store.CreateNewRoyalObjectByName(typeof(T).Name);
-            item.Name = name;
-            parent.Add(item);
-            return item;
         }
 
         // Job 4: key sequences.
