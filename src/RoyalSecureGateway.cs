@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace TaltaBex
 {
@@ -43,7 +41,6 @@ namespace TaltaBex
         public RoyalSecureGateway(RoyalStore royalStore)
             : base(royalStore)
         {
-            InitializeProperties();
         }
 
         #endregion
@@ -81,69 +78,10 @@ namespace TaltaBex
         {
             get
             {
-                // This is a fixed sort rank for the object type, placed right after the Royal
-                // Server objects (10000).
+                // This is a fixed sort rank for the object type, placed right after the management
+                // endpoints (10000).
                 return 10100;
             }
-        }
-
-        #endregion
-
-        #region Local and Returned Lists
-
-        // Contains the propertyNames and Types for the properties. Empty: the gateway settings all
-        // come from RoyalGatewayBase.
-        private static readonly Dictionary<String, RoyalPropertyBase> LocalProperties =
-            new Dictionary<String, RoyalPropertyBase>();
-
-        // Contains the propertyNames and Types for the properties on this object, including inherited properties.
-        protected static new Dictionary<String, RoyalPropertyBase> AllProperties = null;
-
-        // Contains the propertyNames and Types for the Password properties on this object only
-        private static readonly Dictionary<String, RoyalPasswordProperty> LocalPasswordProperties =
-            new Dictionary<String, RoyalPasswordProperty>();
-
-        // Contains the propertyNames and Types for the Password properties on the Base Object and this object.
-        protected static new Dictionary<String, RoyalPasswordProperty> PasswordProperties = null;
-
-        #endregion
-
-        #region Method overrides
-
-        /// <summary>
-        /// The combined tables are built once per process, on first construction, and then shared
-        /// by all instances. The base class call comes first so that RoyalGatewayBase.AllProperties
-        /// and PasswordProperties are filled before they are copied here.
-        /// </summary>
-        protected override void InitializeProperties()
-        {
-            // set on the base class and keep it around there
-            base.InitializeProperties();
-
-            if (AllProperties == null)
-            {
-                var allProperties = new Dictionary<String, RoyalPropertyBase>(RoyalGatewayBase.AllProperties);
-                foreach (var property in LocalProperties.ToList())
-                {
-                    allProperties[property.Key] = property.Value;
-                }
-                AllProperties = allProperties;
-            }
-
-            // set allProperties and keep it around here.
-            base.RegisteredProperties = AllProperties;
-
-            if (PasswordProperties == null)
-            {
-                var passwordProperties = new Dictionary<String, RoyalPasswordProperty>(RoyalGatewayBase.PasswordProperties);
-                foreach (var property in LocalPasswordProperties.ToList())
-                {
-                    passwordProperties[property.Key] = property.Value;
-                }
-                PasswordProperties = passwordProperties;
-            }
-
-            base.RegisteredPasswordProperties = PasswordProperties;
         }
 
         #endregion
