@@ -487,9 +487,8 @@ namespace TaltaBex
         public void AddDeletedObjectIds(string ids)
         {
             var idHashSet = CreateDeletedObjectIdsHashSet(ids);
-            // The merged ids are not written back to DeletedObjectHistory here, unlike
-            // AddDeletedObjectId.
             DeletedObjectIds.UnionWith(idHashSet);
+            SyncDeletedObjectIds();
         }
 
         public bool IsObjectIdInDeletedHistory(string id)

@@ -3467,10 +3467,9 @@ namespace TaltaBex
                     switch (conn.CredentialMode)
                     {
                         case 2: // Credentials stored inside the Connection
-                            // For stored credentials, the domain is stripped only when the values
-                            // are inherited from the parent and OmitDomain is set. Otherwise the
-                            // name is returned as stored.
-                            if (conn.CredentialFromParent && conn.CredentialOmitDomain)
+                            // For stored credentials, the domain is stripped when OmitDomain is
+                            // set. Otherwise the name is returned as stored.
+                            if (conn.CredentialOmitDomain)
                             {
                                 return conn.CredentialUsername.GetUsernameFromString();
                             }

@@ -13,8 +13,8 @@ namespace TaltaBex
     }
 
     /// <summary>
-    /// Stored in the Int32 CredentialMode of connections, folders and tasks: 0 none, 1 matches a
-    /// saved credential by ID and by name, 2 the object's own values, 3 by ID, 4 by name.
+    /// Stored in the Int32 CredentialMode of connections, folders and tasks: 0 none, 1 embedded,
+    /// 2 the object's own values, 3 a saved credential by ID, 4 by name.
     /// </summary>
     public static class CredentialModes
     {

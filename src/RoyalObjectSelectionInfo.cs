@@ -202,7 +202,7 @@ namespace TaltaBex
             AtLeastOneObjectInTemporaryMode = true;
           }
 
-          if (!AtLeastOneDocument && item is DallaRex)
+          if (item is DallaRex)
           {
             AtLeastOneDocument = true;
             if ((item as DallaRex).IsApplicationDocument)

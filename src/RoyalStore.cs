@@ -2464,6 +2464,9 @@ namespace TaltaBex
             this.Options.SpecialUsage = ObjectSpecialUsages.DefaultSetting;
 
             // ad hoc folder
+            // The previous ad hoc folder goes first; a new folder made from the default folder
+            // starts in the trashcan and is taken out of it.
+            this.AdHocFolder?.GetParent()?.RemoveInternal(this.AdHocFolder);
             this.AdHocFolder = CreateNewRoyalFolder(true);
             if (this.AdHocFolder.GetParent() != null)
             {
@@ -2924,7 +2927,7 @@ namespace TaltaBex
             connectionObject.CredentialKeyMode = contextConnection.CredentialKeyMode;
             connectionObject.CredentialKeyFile = contextConnection.CredentialKeyFile;
             connectionObject.CredentialKeyContent = contextConnection.CredentialKeyContent;
-            connectionObject.CredentialPassphrase = contextConnection.CredentialPassphrase;
+            connectionObject.CredentialPassphrase = contextConnection.GetDocument().IsCurrentlyLockedDown() ? string.Empty : contextConnection.CredentialPassphrase;
             connectionObject.ManagementEndpointFromParent = false;
             connectionObject.ManagementEndpointID = contextConnection.ManagementEndpointID;
             connectionObject.ManagementEndpointName = contextConnection.ManagementEndpointName;
@@ -3290,8 +3293,8 @@ namespace TaltaBex
                 fileContent = this.GetMergedFileContentAndSyncDocument(fileName, dallaRex, origFileContent);
                 dallaRex.FileName = fileName; // may have changed for some reason (disk quota ...)
 
-                // An empty result never replaces the file.
-                if (fileContent.Length == 0)
+                // An empty or rejected (null) result never replaces the file.
+                if (fileContent == null || fileContent.Length == 0)
                 {
                     throw new Exception("Merged file content is empty.");
                 }

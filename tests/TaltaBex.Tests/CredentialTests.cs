@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using CytaTro.Utils;
+using TaltaBex.Stubs;
 using TaltaBex.Utils;
 using Xunit;
 
@@ -207,6 +208,8 @@ namespace TaltaBex.Tests
                 .ResolveTokens(connection);
 
             Assert.Equal($"host1|{user}|{domain}|admin|pw|rack 4|Berlin|Yes|$NoSuchToken$", resolved);
+            connection.CredentialOmitDomain = true;
+            Assert.Equal(("admin", "admin"), ("$EffectiveUsername$".ResolveTokens(connection), connection.GetEffectiveCredential().Username));
         }
 
         [Theory]
@@ -311,16 +314,22 @@ namespace TaltaBex.Tests
             RoyalRDSConnection template = Add<RoyalRDSConnection>(_folder, "Plain");
             template.URI = "pre-$URIS$";
             template.Description = "$EffectivePassword$";
-            RoyalRDSConnection context = Add<RoyalRDSConnection>(_folder, "Context");
+            RoyalRDSConnection context = Add<RoyalRDSConnection>(_store.CreateNewDocument(), "Context");
             context.CredentialMode = 2;
             context.CredentialUsername = "ctx";
             context.CredentialPassword = "pw";
+            context.CredentialPassphrase = "phrase";
+            if (lockedDown)
+            {
+                context.GetDocument().LockdownPasswordHash = new AesSecurityInterface().GetPasswordHash("lock");
+            }
 
             RoyalConnection copy = _store.GetAdHocConnection(template, context, "host8", _folder, lockedDown);
 
             Assert.Equal(("pre-host8", false, description), (copy.URI, copy.IsAdHoc, copy.Description));
             Assert.Same(_folder, copy.GetParent());
-            Assert.Equal((2, "ctx", "pw"), (copy.CredentialMode, copy.CredentialUsername, copy.CredentialPassword));
+            Assert.Equal((2, "ctx"), (copy.CredentialMode, copy.CredentialUsername));
+            Assert.Equal(lockedDown ? (string.Empty, string.Empty) : ("pw", "phrase"), (copy.CredentialPassword, copy.CredentialPassphrase));
         }
     }
 }

@@ -168,6 +168,21 @@ namespace TaltaBex.Tests
             Assert.DoesNotContain(merged.GetChildren(true, ObjectScopes.IncludeTrashcan), o => o.ID == deletedId);
             Assert.True(merged.IsObjectIdInDeletedHistory(deletedId));
             Assert.Equal(new[] { "doc.backup", "doc.rtsz" }, Directory.GetFiles(_directory).Select(Path.GetFileName).OrderBy(n => n));
+
+            // B, which never held X, passes on A's deletion of X to C, which still holds it.
+            RoyalBase x = documents[0].Store.CreateNewRoyalObjectByName("RoyalRDSConnection");
+            ((RoyalFolder)Named(documents[0], "Servers")).Add(x);
+            documents[0].Store.SyncSaveDocument(documents[0]);
+            DallaRex c = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
+            documents[0].Store.DeleteRoyalObject(x);
+            documents[0].Store.SyncSaveDocument(documents[0]);
+            Named(documents[1], "First").Description = "again from B";
+            documents[1].Store.SyncSaveDocument(documents[1]);
+            c.Store.SyncSaveDocument(c);
+            Assert.Null(c.Store.GetObjectByID(x.ID, ObjectScopes.IncludeTrashcan));
+            merged = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
+            Assert.DoesNotContain(merged.GetChildren(true, ObjectScopes.IncludeTrashcan), o => o.ID == x.ID);
+            Assert.True(merged.IsObjectIdInDeletedHistory(x.ID));
         }
 
         [Fact]
@@ -184,6 +199,14 @@ namespace TaltaBex.Tests
             Assert.Throws<DallaRexEncryptionModeMismatchException>(() => store.GetMergedFileContentAndSyncDocument(FileName(), document, fullyEncrypted));
             document.ChangeEncryptionMode(1);
             Assert.Throws<DallaRexMismatchException>(() => store.ReplaceDocumentContent(document.ID, FileName(), otherContent, "pw"));
+
+            // A merge the handler rejects writes nothing and leaves no lock or temp file.
+            byte[] onDisk = File.ReadAllBytes(FileName());
+            document.SaveOption = RoyalSaveOption.AskMeBeforeSave;
+            store.MergeAtSave += (s, e) => e.Cancel = true;
+            Assert.Throws<Exception>(() => store.SyncSaveDocument(document));
+            Assert.Equal(onDisk, File.ReadAllBytes(FileName()));
+            Assert.Equal(new[] { "doc.rtsz" }, Directory.GetFiles(_directory).Select(Path.GetFileName));
         }
 
         // job 4
@@ -227,6 +250,8 @@ namespace TaltaBex.Tests
             store.StoreVersion = 2;
             DallaRex application = store.CreateNewDocument(createApplicationDocument: true);
             store.VerifyApplicationDocument();
+            store.VerifyApplicationDocument();
+            Assert.Equal(new[] { store.AdHocFolder }, application.GetRoyalObject<RoyalFolder>(ObjectScopes.IncludeTrashcan).Where(f => f.IsAdHoc));
             store.DefaultRoyalRDSConnection.RDPPort = 3391;
             store.DefaultRoyalFolder.Description = "default folder";
             store.Options.PMListenerPort = 1234;

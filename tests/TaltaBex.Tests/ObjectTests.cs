@@ -445,6 +445,8 @@ namespace TaltaBex.Tests
             Assert.Equal((true, true, false, true), (info.IsSingleObject, info.AllToDosCompleted, info.NoToDosCompleted, info.NoFavorites));
             info.Selection = new List<RoyalBase> { folder, _document.Trashcan, _document };
             Assert.Equal((true, true, true, false), (info.AllFolders, info.AtLeastOneImmutableFolder, info.AtLeastOneDocument, info.AtLeastOneApplicationDocument));
+            info.Selection = new List<RoyalBase> { _document, _store.CreateNewDocument(true) };
+            Assert.True(info.AtLeastOneApplicationDocument);
         }
     }
 }
