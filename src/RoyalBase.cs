@@ -3467,13 +3467,7 @@ namespace TaltaBex
                     switch (conn.CredentialMode)
                     {
                         case 2: // Credentials stored inside the Connection
-                            // For stored credentials, the domain is stripped when OmitDomain is
-                            // set. Otherwise the name is returned as stored.
-                            if (conn.CredentialOmitDomain)
-                            {
-                                return conn.CredentialUsername.GetUsernameFromString();
-                            }
-                            return conn.CredentialUsername;
+                            return GetUsernameForConnection(conn.CredentialUsername);
 
                         case 3: // Saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;

@@ -169,20 +169,20 @@ namespace TaltaBex.Tests
             Assert.True(merged.IsObjectIdInDeletedHistory(deletedId));
             Assert.Equal(new[] { "doc.backup", "doc.rtsz" }, Directory.GetFiles(_directory).Select(Path.GetFileName).OrderBy(n => n));
 
-            // B, which never held X, passes on A's deletion of X to C, which still holds it.
-            RoyalBase x = documents[0].Store.CreateNewRoyalObjectByName("RoyalRDSConnection");
-            ((RoyalFolder)Named(documents[0], "Servers")).Add(x);
+            // B never held a later connection; its merge passes on A's deletion to a store that still holds it.
+            RoyalBase later = documents[0].Store.CreateNewRoyalObjectByName("RoyalRDSConnection");
+            ((RoyalFolder)Named(documents[0], "Servers")).Add(later);
             documents[0].Store.SyncSaveDocument(documents[0]);
-            DallaRex c = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
-            documents[0].Store.DeleteRoyalObject(x);
+            DallaRex stale = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
+            documents[0].Store.DeleteRoyalObject(later);
             documents[0].Store.SyncSaveDocument(documents[0]);
             Named(documents[1], "First").Description = "again from B";
             documents[1].Store.SyncSaveDocument(documents[1]);
-            c.Store.SyncSaveDocument(c);
-            Assert.Null(c.Store.GetObjectByID(x.ID, ObjectScopes.IncludeTrashcan));
+            stale.Store.SyncSaveDocument(stale);
+            Assert.Null(stale.Store.GetObjectByID(later.ID, ObjectScopes.IncludeTrashcan));
             merged = DocumentFileTests.NewStore().LoadDocument(FileName(), "pw");
-            Assert.DoesNotContain(merged.GetChildren(true, ObjectScopes.IncludeTrashcan), o => o.ID == x.ID);
-            Assert.True(merged.IsObjectIdInDeletedHistory(x.ID));
+            Assert.DoesNotContain(merged.GetChildren(true, ObjectScopes.IncludeTrashcan), o => o.ID == later.ID);
+            Assert.True(merged.IsObjectIdInDeletedHistory(later.ID));
         }
 
         [Fact]
