@@ -1502,8 +1502,9 @@ namespace TaltaBex
         {
             // For signed documents, the store signature is checked before any protected value is
             // read. A mismatch throws RoyalSecurityException instead of returning data. This runs
-            // even when the value would be inherited.
-            if (GetDocument().EncryptionMode == DallaRex.EncryptionModes.Signed)
+            // even when the value would be inherited. An object not yet in a document has no
+            // signature to check.
+            if (GetDocument() != null && GetDocument().EncryptionMode == DallaRex.EncryptionModes.Signed)
             {
                 //Signed documents must not decrypt any value when the underlying store content signature doesn't match
                 if(!Store.VerifySignature())

@@ -2349,6 +2349,7 @@ namespace TaltaBex
         {
             RoyalCrashReport newRoyalCrashReport = new RoyalCrashReport(this);
             newRoyalCrashReport.InitRequiredFileds();
+            newRoyalCrashReport.DateSubmitted = DateTime.Now;
             return newRoyalCrashReport;
         }
 

@@ -44,6 +44,7 @@ namespace TaltaBex.Tests
             RoyalSSHConnection second = (RoyalSSHConnection)store.CreateNewRoyalObjectByName("RoyalSSHConnection");
             second.Name = "Second";
             folder.Add(second, credential.ID);
+            second.CredentialKeyContent = new byte[0];
 
             document.ChangeEncryptionMode(encryptionMode);
             return document;
@@ -109,6 +110,7 @@ namespace TaltaBex.Tests
             Assert.Equal(3390, first.RDPPort);
             Assert.Equal("hidden", first.CustomField11);
             Assert.Equal("s3cret", first.EffectivePassword);
+            Assert.Empty(((RoyalSSHConnection)Named(loaded, "Second")).CredentialKeyContent);
         }
 
         [Fact]

@@ -47,6 +47,8 @@ namespace TaltaBex.Tests
             {
                 RoyalFolder folder = Add<RoyalFolder>(_document, typeName);
                 RoyalBase obj = _store.CreateNewRoyalObjectByName(typeName);
+                // a protected value reads before the object is placed in a document
+                Assert.Equal(string.Empty, obj.CustomField11);
                 folder.Add(obj);
 
                 Assert.Equal((typeName, typeName, "tester"), (obj.ObjectType, obj.KeyValueStoreGet(RoyalBase.RoyalObjectTypeKey), obj.CreatedBy));

@@ -136,8 +136,8 @@ namespace CytaTro.Document.DallaRex.Utils
 
         private static byte[] DecodeStringToByteArray(string s)
         {
-            // An empty string splits into a single empty entry, so it decodes to a one-byte array
-            // {0}.
+            // An empty string is what EncodeByteArrayToString writes for an empty array.
+            if (s.Length == 0) return new byte[0];
             var sa = s.Split(';');
             byte[] ba = new byte[sa.Length];
             for (int i = 0; i < ba.Length; i++)
