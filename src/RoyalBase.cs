@@ -1718,9 +1718,7 @@ namespace TaltaBex
         /// <returns>True, if there is no value in the KVStore and the default value shouild be used</returns>
         public bool PropertyHasDefaultValue(string propertyName)
         {
-            //Fetch property
-            RoyalPropertyBase property = RegisteredProperties[propertyName];
-            return PropertyHasDefaultValue(property);            
+            return PropertyHasDefaultValue(RegisteredProperties[propertyName]);            
         }
 
         /// <summary>
@@ -1850,20 +1848,18 @@ namespace TaltaBex
             {
                 var propertyList = new List<CytaTro.Utils.RoyalCustomProperty>();
 
-                var val = CustomProperties;
                 // Custom properties are kept as one encoded string array of XML fragments, stored
                 // in a protected property, so reading and writing them goes through encryption.
                 // Empty entries are skipped.
-                var propHashes = KeyValueStringConverter.DecodeStringToStringArray(val);
+                var propertyXmls = KeyValueStringConverter.DecodeStringToStringArray(CustomProperties);
 
-                if (propHashes != null)
+                if (propertyXmls != null)
                 {
-                    foreach (string propHash in propHashes)
+                    foreach (string propertyXml in propertyXmls)
                     {
-                        if (!string.IsNullOrEmpty(propHash))
+                        if (!string.IsNullOrEmpty(propertyXml))
                         {
-                            CytaTro.Utils.RoyalCustomProperty prop = CytaTro.Utils.RoyalCustomProperty.FromXML(propHash);
-                            propertyList.Add(prop);
+                            propertyList.Add(CytaTro.Utils.RoyalCustomProperty.FromXML(propertyXml));
                         }
                     }
                 }
@@ -1874,8 +1870,7 @@ namespace TaltaBex
                 var stringList = new List<string>();
                 foreach (var item in value)
                 {
-                    string pString = item.ToXML();
-                    stringList.Add(pString);
+                    stringList.Add(item.ToXML());
                 }
                 // The whole list is re-encoded and written in one go, so a single changed entry
                 // rewrites the full property and stamps Modified.
@@ -2291,13 +2286,13 @@ namespace TaltaBex
         public List<PropertyInfo> GetAllPasswordPropertyNamesUnsorted()
         {
             var results = new List<PropertyInfo>();
-            foreach (RoyalPropertyBase roP in RegisteredProperties.Values)
+            foreach (RoyalPropertyBase property in RegisteredProperties.Values)
             {
-                if (roP.IsHiddenProperty)
+                if (property.IsHiddenProperty)
                     continue;
-                var pI = roP.GetPropertyInfo();
-                if (pI.IsPasswordProperty)
-                    results.Add(pI);
+                var propertyInfo = property.GetPropertyInfo();
+                if (propertyInfo.IsPasswordProperty)
+                    results.Add(propertyInfo);
             }
             return results;
         }
@@ -2310,15 +2305,15 @@ namespace TaltaBex
         public List<PropertyInfo> GetAllPropertyNames(string categoryFilter = "", bool limitToCommonFields = false)
         {
             var results = new List<PropertyInfo>();
-            foreach (RoyalPropertyBase roP in RegisteredProperties.Values)
+            foreach (RoyalPropertyBase property in RegisteredProperties.Values)
             {
-                if (limitToCommonFields && !roP.IsCommonField)
+                if (limitToCommonFields && !property.IsCommonField)
                     continue;
-                if (roP.IsHiddenProperty)
+                if (property.IsHiddenProperty)
                     continue;
-                if (categoryFilter != "" && roP.Category != categoryFilter)
+                if (categoryFilter != "" && property.Category != categoryFilter)
                     continue;
-                results.Add(roP.GetPropertyInfo());
+                results.Add(property.GetPropertyInfo());
             }
             // The list is sorted here, while GetAllPasswordPropertyNamesUnsorted keeps dictionary
             // order.
@@ -2430,8 +2425,7 @@ namespace TaltaBex
             {
                 if (_keyValueStore.ContainsKey(IDKey))
                 {
-                    string stringId = _keyValueStore[IDKey];
-                    var currentGuid = new Guid(stringId);
+                    var currentGuid = new Guid(_keyValueStore[IDKey]);
                     var newGuid = new Guid(value);
 
                     //Update Store Object cache
@@ -2503,8 +2497,7 @@ namespace TaltaBex
                 RoyalPropertyBase p = RegisteredProperties[name];
                 // Conversion and unknown-name errors are caught and reported as false. A
                 // KeyNotFoundException or a format error never reaches the caller.
-                object newValue = KeyValueStringConverter.StringToObject(value, p.Type);
-                SetPropertyValue(p, newValue);
+                SetPropertyValue(p, KeyValueStringConverter.StringToObject(value, p.Type));
                 return true;
             }
             catch
@@ -2641,13 +2634,13 @@ namespace TaltaBex
             // This relies on the parent's child order. For children A, B, C, the next ID of B is
             // C's, and the next ID of C is Guid.Empty.
             List<RoyalBase> children = GetParent().GetChildren(false);
-            bool furtherCares = false;
+            bool foundSelf = false;
             foreach (RoyalBase child in children)
             {
-                if (furtherCares)
+                if (foundSelf)
                     return child.ID;
                 if (child.ID == ID)
-                    furtherCares = true;
+                    foundSelf = true;
             }
             return Guid.Empty;
         }
@@ -3125,7 +3118,7 @@ namespace TaltaBex
                     {
                         // The credential-specific key file and passphrase come first. When they
                         // are empty, the connection's own PrivateKeyPath and Passphrase are used.
-                        case 2: //Use SSH Credentials
+                        case CredentialModes.UseSpecified: //Use SSH Credentials
                             var keyFileToUse = sshConnection.CredentialKeyFile;
                             if (string.IsNullOrEmpty(keyFileToUse))
                             {
@@ -3149,7 +3142,7 @@ namespace TaltaBex
                                 passPhraseToUse,
                                 Guid.Empty, false);
 
-                        case 3: //Use saved Credentials
+                        case CredentialModes.UseFromDocument: //Use saved Credentials
                             var savedCred = Store.GetObjectByID(sshConnection.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3162,7 +3155,7 @@ namespace TaltaBex
                             // cancelled.
                             break;
 
-                        case 4: //Use advanced Credentials
+                        case CredentialModes.UseFromStore: //Use advanced Credentials
                             credentialSearchName = sshConnection.CredentialName;
                             break;
                     }
@@ -3172,7 +3165,7 @@ namespace TaltaBex
                     var ftpConnection = (RoyalFileTransferConnection)this;
                     switch (ftpConnection.CredentialMode)
                     {
-                        case 2: //Use SSH Credentials
+                        case CredentialModes.UseSpecified: //Use SSH Credentials
                             var keyFileToUse = ftpConnection.CredentialKeyFile;
                             if (string.IsNullOrEmpty(keyFileToUse))
                             {
@@ -3194,7 +3187,7 @@ namespace TaltaBex
                                 Guid.Empty,
                                 false);
 
-                        case 3: //Use saved Credentials
+                        case CredentialModes.UseFromDocument: //Use saved Credentials
                             var savedCred = Store.GetObjectByID(ftpConnection.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3204,7 +3197,7 @@ namespace TaltaBex
                             }
                             break;
 
-                        case 4: //Use advanced Credentials
+                        case CredentialModes.UseFromStore: //Use advanced Credentials
                             credentialSearchName = ftpConnection.CredentialName;
                             break;
                     }
@@ -3214,7 +3207,7 @@ namespace TaltaBex
                     var conn = (RoyalConnection)this;
                     switch (conn.CredentialMode)
                     {
-                        case 2: //Use own Credentials
+                        case CredentialModes.UseSpecified: //Use own Credentials
                             return new CredentialInfo(
                                 GetUsernameForConnection(conn.CredentialUsername),
                                 conn.CredentialPassword,
@@ -3224,7 +3217,7 @@ namespace TaltaBex
                                 Guid.Empty,
                                 false);
 
-                        case 3: //Use saved Credentials
+                        case CredentialModes.UseFromDocument: //Use saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3234,7 +3227,7 @@ namespace TaltaBex
                             }
                             break;
 
-                        case 4: //Use advanced credentials
+                        case CredentialModes.UseFromStore: //Use advanced credentials
                             credentialSearchName = conn.CredentialName;
                             break;
                     }
@@ -3244,7 +3237,7 @@ namespace TaltaBex
                     var pluginObj = (RoyalObject)this;
                     switch (pluginObj.CredentialMode)
                     {
-                        case 2: //Use own Credentials
+                        case CredentialModes.UseSpecified: //Use own Credentials
                             return new CredentialInfo(
                                 pluginObj.CredentialUsername,
                                 pluginObj.CredentialPassword,
@@ -3254,7 +3247,7 @@ namespace TaltaBex
                                 Guid.Empty,
                                 false);
 
-                        case 3: //Use saved Credentials
+                        case CredentialModes.UseFromDocument: //Use saved Credentials
                             var savedCred = Store.GetObjectByID(pluginObj.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3262,7 +3255,7 @@ namespace TaltaBex
                             }
                             break;
 
-                        case 4: //Use advanced credentials
+                        case CredentialModes.UseFromStore: //Use advanced credentials
                             credentialSearchName = pluginObj.CredentialName;
                             break;
                     }
@@ -3274,15 +3267,15 @@ namespace TaltaBex
                     {
                         // This mode does not return. It stores the task's own values in retval,
                         // and those are returned below because no search name is set.
-                        case 2: retval = new CredentialInfo(task.CredentialUsername, task.CredentialPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
-                        case 3:
+                        case CredentialModes.UseSpecified: retval = new CredentialInfo(task.CredentialUsername, task.CredentialPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
+                        case CredentialModes.UseFromDocument:
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return new CredentialInfo(savedCred);
                             }
                             break;
-                        case 4: credentialSearchName = task.CredentialName; break;
+                        case CredentialModes.UseFromStore: credentialSearchName = task.CredentialName; break;
                     }
                 }
                 else if (this is RoyalKeySequenceTask)
@@ -3306,34 +3299,34 @@ namespace TaltaBex
                 }
                 else if (this is RoyalManagementEndpoint)
                 {
-                    var task = (RoyalManagementEndpoint) this;
-                    switch (task.RoyalServerCredentialMode)
+                    var endpoint = (RoyalManagementEndpoint) this;
+                    switch (endpoint.RoyalServerCredentialMode)
                     {
-                        case 1: retval = new CredentialInfo(task.RoyalServerUsername, task.RoyalServerPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
-                        case 2:
-                            var savedCred = Store.GetObjectByID(task.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Manually: retval = new CredentialInfo(endpoint.RoyalServerUsername, endpoint.RoyalServerPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
+                        case CredentialModeEnum.Automatically:
+                            var savedCred = Store.GetObjectByID(endpoint.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return new CredentialInfo(savedCred);
                             }
                             break;
-                        case 3: credentialSearchName = task.RoyalServerCredentialName; break;
+                        case CredentialModeEnum.ByNameKeyword: credentialSearchName = endpoint.RoyalServerCredentialName; break;
                     }
                 }
                 else if (this is RoyalSecureGateway)
                 {
-                    var task = (RoyalSecureGateway) this;
-                    switch (task.SecureGatewayCredentialMode)
+                    var gateway = (RoyalSecureGateway) this;
+                    switch (gateway.SecureGatewayCredentialMode)
                     {
-                        case 1: retval = new CredentialInfo(task.SecureGatewayUsername, task.SecureGatewayPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
-                        case 2:
-                            var savedCred = Store.GetObjectByID(task.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Manually: retval = new CredentialInfo(gateway.SecureGatewayUsername, gateway.SecureGatewayPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
+                        case CredentialModeEnum.Automatically:
+                            var savedCred = Store.GetObjectByID(gateway.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return new CredentialInfo(savedCred);
                             }
                             break;
-                        case 3: credentialSearchName = task.SecureGatewayCredentialName; break;
+                        case CredentialModeEnum.ByNameKeyword: credentialSearchName = gateway.SecureGatewayCredentialName; break;
                     }
                 }
                 #endregion
@@ -3415,9 +3408,9 @@ namespace TaltaBex
                     // With more than one match, the handler always has to choose. The candidates'
                     // IDs are passed in search order.
                     eventArgs.PromptReason = PromptReasons.MultipleCredsFound;
-                    foreach (var rC in searchResults)
+                    foreach (var cred in searchResults)
                     {
-                        eventArgs.CredentialIDs.Add(rC.ID);
+                        eventArgs.CredentialIDs.Add(cred.ID);
                     }
                     Store.RaiseMultipleCredentials(eventArgs);
 
@@ -3467,14 +3460,14 @@ namespace TaltaBex
                     var conn = (RoyalConnection)this;
                     switch (conn.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return GetUsernameForConnection(conn.CredentialUsername);
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             return GetUsernameForConnection((savedCred == null) ? string.Empty : savedCred.UserName);
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             // This lookup takes whatever single object GetObjectByName returns. If
                             // that object is not a RoyalCredential, the result is empty instead of
                             // a prompt as in GetEffectiveCredential.
@@ -3492,10 +3485,10 @@ namespace TaltaBex
                     var pluginObj = (RoyalObject)this;
                     switch (pluginObj.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return pluginObj.CredentialUsername;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(pluginObj.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3503,7 +3496,7 @@ namespace TaltaBex
                             }
                             return string.Empty;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(pluginObj.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3520,10 +3513,10 @@ namespace TaltaBex
                     var task = (RoyalCommandTask)this;
                     switch (task.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return task.CredentialUsername;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3531,7 +3524,7 @@ namespace TaltaBex
                             }
                             return string.Empty;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3575,22 +3568,22 @@ namespace TaltaBex
                 }
                 else if (this is RoyalManagementEndpoint)
                 {
-                    var task = (RoyalManagementEndpoint) this;
-                    switch (task.RoyalServerCredentialMode)
+                    var endpoint = (RoyalManagementEndpoint) this;
+                    switch (endpoint.RoyalServerCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.RoyalServerUsername;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return endpoint.RoyalServerUsername;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(endpoint.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return savedCred.UserName;
                             }
                             return string.Empty;
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(endpoint.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
                                 return savedAdvCred.UserName;
@@ -3604,22 +3597,22 @@ namespace TaltaBex
                 }
                 else if (this is RoyalSecureGateway)
                 {
-                    var task = (RoyalSecureGateway)this;
-                    switch (task.SecureGatewayCredentialMode)
+                    var gateway = (RoyalSecureGateway)this;
+                    switch (gateway.SecureGatewayCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.SecureGatewayUsername;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return gateway.SecureGatewayUsername;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(gateway.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return savedCred.UserName;
                             }
                             return string.Empty;
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(gateway.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
                                 return savedAdvCred.UserName;
@@ -3648,10 +3641,10 @@ namespace TaltaBex
                     var pluginObj = (RoyalObject)this;
                     switch (pluginObj.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return pluginObj.ListInfoPassword;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(pluginObj.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3659,7 +3652,7 @@ namespace TaltaBex
                             }
                             return false.ToHumanReadableString();
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(pluginObj.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3676,10 +3669,10 @@ namespace TaltaBex
                     var task = (RoyalCommandTask)this;
                     switch (task.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return task.ListInfoPassword;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3687,7 +3680,7 @@ namespace TaltaBex
                             }
                             return false.ToHumanReadableString();
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3731,22 +3724,22 @@ namespace TaltaBex
                 }
                 else if (this is RoyalManagementEndpoint)
                 {
-                    var task = (RoyalManagementEndpoint)this;
-                    switch (task.RoyalServerCredentialMode)
+                    var endpoint = (RoyalManagementEndpoint)this;
+                    switch (endpoint.RoyalServerCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.ListInfoPassword;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return endpoint.ListInfoPassword;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(endpoint.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return savedCred.ListInfoPassword;
                             }
                             return false.ToHumanReadableString();
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(endpoint.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
                                 return savedAdvCred.ListInfoPassword;
@@ -3760,22 +3753,22 @@ namespace TaltaBex
                 }
                 else if (this is RoyalSecureGateway)
                 {
-                    var task = (RoyalSecureGateway)this;
-                    switch (task.SecureGatewayCredentialMode)
+                    var gateway = (RoyalSecureGateway)this;
+                    switch (gateway.SecureGatewayCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.ListInfoPassword;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return gateway.ListInfoPassword;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(gateway.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return savedCred.ListInfoPassword;
                             }
                             return false.ToHumanReadableString();
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(gateway.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
                                 return savedAdvCred.ListInfoPassword;
@@ -3790,8 +3783,7 @@ namespace TaltaBex
 
                 else if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.ListInfoPassword;
+                    return ((RoyalCredential)this).ListInfoPassword;
                 }
 
                 return false.ToHumanReadableString();
@@ -3811,17 +3803,17 @@ namespace TaltaBex
                     var pluginObj = (RoyalObject)this;
                     switch (pluginObj.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return pluginObj.CredentialPassword;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(pluginObj.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedCred == null || (GetDocument() != savedCred.GetDocument() && savedCred.GetDocument().IsCurrentlyLockedDown()))
                                 return string.Empty;
                             return savedCred.Password;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(pluginObj.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedAdvCred == null || (GetDocument() != savedAdvCred.GetDocument() && savedAdvCred.GetDocument().IsCurrentlyLockedDown()))
@@ -3836,17 +3828,17 @@ namespace TaltaBex
                     var task = (RoyalCommandTask)this;
                     switch (task.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return task.CredentialPassword;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedCred == null || (GetDocument() != savedCred.GetDocument() && savedCred.GetDocument().IsCurrentlyLockedDown()))
                                 return string.Empty;
                             return savedCred.Password;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedAdvCred == null || (GetDocument() != savedAdvCred.GetDocument() && savedAdvCred.GetDocument().IsCurrentlyLockedDown()))
@@ -3885,21 +3877,21 @@ namespace TaltaBex
                 }
                 else if (this is RoyalManagementEndpoint)
                 {
-                    var task = (RoyalManagementEndpoint) this;
-                    switch (task.RoyalServerCredentialMode)
+                    var endpoint = (RoyalManagementEndpoint) this;
+                    switch (endpoint.RoyalServerCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.RoyalServerPassword;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return endpoint.RoyalServerPassword;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(endpoint.RoyalServerCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 
                             // Management endpoints and secure gateways have no lockdown check. The
                             // saved password is returned whenever the credential is found.
                             return (savedCred == null) ? string.Empty : savedCred.Password;
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(endpoint.RoyalServerCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                      
                             return (savedAdvCred == null) ? string.Empty : savedAdvCred.Password;
 
@@ -3910,19 +3902,19 @@ namespace TaltaBex
                 }
                 else if (this is RoyalSecureGateway)
                 {
-                    var task = (RoyalSecureGateway) this;
-                    switch (task.SecureGatewayCredentialMode)
+                    var gateway = (RoyalSecureGateway) this;
+                    switch (gateway.SecureGatewayCredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
-                            return task.SecureGatewayPassword;
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
+                            return gateway.SecureGatewayPassword;
 
-                        case 2: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(task.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.Automatically: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(gateway.SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 
                             return (savedCred == null) ? string.Empty : savedCred.Password;
 
-                        case 3: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(task.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(gateway.SecureGatewayCredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 
                             return (savedAdvCred == null) ? string.Empty : savedAdvCred.Password;
 
@@ -3934,8 +3926,7 @@ namespace TaltaBex
 
                 else if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.Password;
+                    return ((RoyalCredential)this).Password;
                 }
 
                 return string.Empty;
@@ -3957,10 +3948,10 @@ namespace TaltaBex
                     var conn = (RoyalObject)this;
                     switch (conn.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return conn.CredentialKeyMode;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3969,7 +3960,7 @@ namespace TaltaBex
                             // Key mode 0 is returned whenever no credential is found.
                             return 0;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(conn.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3986,8 +3977,7 @@ namespace TaltaBex
                 #region if this is a RoyalCredential
                 else if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.PrivateKeyMode;
+                    return ((RoyalCredential)this).PrivateKeyMode;
                 }
                 #endregion
 
@@ -4011,24 +4001,24 @@ namespace TaltaBex
                         // SSH and file transfer connections fall back to their PrivateKeyPath when
                         // the credential key file is empty. Other plugin objects use only
                         // CredentialKeyFile.
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             var keyFileToUse = string.Empty;
-                            var isSSH = this as RoyalSSHConnection;
-                            var isFTP = this as RoyalFileTransferConnection;
-                            if (isSSH != null)
+                            var sshConnection = this as RoyalSSHConnection;
+                            var ftpConnection = this as RoyalFileTransferConnection;
+                            if (sshConnection != null)
                             {
-                                keyFileToUse = isSSH.CredentialKeyFile;
+                                keyFileToUse = sshConnection.CredentialKeyFile;
                                 if(string.IsNullOrEmpty(keyFileToUse))
                                 {
-                                    keyFileToUse = isSSH.PrivateKeyPath;
+                                    keyFileToUse = sshConnection.PrivateKeyPath;
                                 }
                             }
-                            else if(isFTP != null)
+                            else if(ftpConnection != null)
                             {
-                                keyFileToUse = isFTP.CredentialKeyFile;
+                                keyFileToUse = ftpConnection.CredentialKeyFile;
                                 if (string.IsNullOrEmpty(keyFileToUse))
                                 {
-                                    keyFileToUse = isFTP.PrivateKeyPath;
+                                    keyFileToUse = ftpConnection.PrivateKeyPath;
                                 }
                             }
                             else
@@ -4037,7 +4027,7 @@ namespace TaltaBex
                             }
                             return keyFileToUse;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -4045,7 +4035,7 @@ namespace TaltaBex
                             }
                             return string.Empty;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(conn.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -4062,8 +4052,7 @@ namespace TaltaBex
                 #region if this is a RoyalCredential
                 if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.PrivateKeyPath;
+                    return ((RoyalCredential)this).PrivateKeyPath;
                 }
                 #endregion
 
@@ -4084,10 +4073,10 @@ namespace TaltaBex
                     var conn = (RoyalObject) this;
                     switch (conn.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             return conn.CredentialKeyContent;
 
-                        case 3: // Saved Credentials
+                        case CredentialModes.UseFromDocument: // Saved Credentials
                             var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -4095,7 +4084,7 @@ namespace TaltaBex
                             }
                             return null;
 
-                        case 4: // Advanced Credential
+                        case CredentialModes.UseFromStore: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(conn.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -4112,8 +4101,7 @@ namespace TaltaBex
                 #region if this is a RoyalCredential
                 if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.PrivateKeyContent;
+                    return ((RoyalCredential)this).PrivateKeyContent;
                 }
                 #endregion
 
@@ -4128,48 +4116,48 @@ namespace TaltaBex
                 #region if this is a RoyalObject
                 if (this is RoyalObject)
                 {
-                    var sshConnection = (RoyalObject)this;
-                    switch (sshConnection.CredentialMode)
+                    var conn = (RoyalObject)this;
+                    switch (conn.CredentialMode)
                     {
-                        case 2: // Credentials stored inside the Connection
+                        case CredentialModes.UseSpecified: // Credentials stored inside the Connection
                             // The passphrase follows the same fallback as the key file: the
                             // connection's own Passphrase is used only when the credential
                             // passphrase is empty.
                             var passphraseToUse = string.Empty;
-                            var isSSH = this as RoyalSSHConnection;
-                            var isFTP = this as RoyalFileTransferConnection;
-                            if (isSSH != null)
+                            var sshConnection = this as RoyalSSHConnection;
+                            var ftpConnection = this as RoyalFileTransferConnection;
+                            if (sshConnection != null)
                             {
-                                passphraseToUse = isSSH.CredentialPassphrase;
+                                passphraseToUse = sshConnection.CredentialPassphrase;
                                 if (string.IsNullOrEmpty(passphraseToUse))
                                 {
-                                    passphraseToUse = isSSH.Passphrase;
+                                    passphraseToUse = sshConnection.Passphrase;
                                 }
                             }
-                            else if (isFTP != null)
+                            else if (ftpConnection != null)
                             {
-                                passphraseToUse = isFTP.CredentialPassphrase;
+                                passphraseToUse = ftpConnection.CredentialPassphrase;
                                 if (string.IsNullOrEmpty(passphraseToUse))
                                 {
-                                    passphraseToUse = isFTP.Passphrase;
+                                    passphraseToUse = ftpConnection.Passphrase;
                                 }
                             }
                             else
                             {
-                                passphraseToUse = sshConnection.CredentialPassphrase;
+                                passphraseToUse = conn.CredentialPassphrase;
                             }
 
                             return passphraseToUse;
 
-                        case 3: // Saved Credentials
-                            var savedCred = Store.GetObjectByID(sshConnection.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModes.UseFromDocument: // Saved Credentials
+                            var savedCred = Store.GetObjectByID(conn.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedCred == null || (GetDocument() != savedCred.GetDocument() && savedCred.GetDocument().IsCurrentlyLockedDown()))
                                 return string.Empty;
                             return savedCred.Passphrase;
 
-                        case 4: // Advanced Credential
-                            var savedAdvCred = Store.GetObjectByName(sshConnection.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        case CredentialModes.UseFromStore: // Advanced Credential
+                            var savedAdvCred = Store.GetObjectByName(conn.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedAdvCred == null || (GetDocument() != savedAdvCred.GetDocument() && savedAdvCred.GetDocument().IsCurrentlyLockedDown()))
                                 return string.Empty;
@@ -4183,8 +4171,7 @@ namespace TaltaBex
                 #region if this is a RoyalCredential
                 if (this is RoyalCredential)
                 {
-                    var task = (RoyalCredential)this;
-                    return task.Passphrase;
+                    return ((RoyalCredential)this).Passphrase;
                 }
                 #endregion
 
