@@ -285,10 +285,9 @@ namespace TaltaBex
             if (documentToClose != null && documentToClose.UserConfiguration != null && !string.IsNullOrEmpty(documentToClose.FileName))
             {
                 documentToClose.UserConfiguration.ClearConnectionsToRestore();
-                var con2RestoreLst = documentToClose.GetRoyalObject<RoyalConnection>(ObjectScopes.ExcludeTrashcan).Where(c => c.IsConnected).ToList();
-                foreach (var con2Restore in con2RestoreLst)
+                foreach (var connection in documentToClose.GetRoyalObject<RoyalConnection>(ObjectScopes.ExcludeTrashcan).Where(c => c.IsConnected).ToList())
                 {
-                    documentToClose.UserConfiguration.AddConnectionToRestore(con2Restore.ID);
+                    documentToClose.UserConfiguration.AddConnectionToRestore(connection.ID);
                 }
                 this.RaiseSaveDocumentUserConfig(new RoyalEventArgs(documentToClose));
             }
@@ -327,16 +326,15 @@ namespace TaltaBex
                 doc.EncryptionMode = e.DocumentEncryptionMode;
 
                 // find duplicate objectIDs
-                IEnumerable<ObjectCreateInfo> documentsInKvPairs = (from RoyalObjectList in kvPairs.AsEnumerable() where RoyalObjectList.Key == "RoyalObjectType" && RoyalObjectList.Value == "DallaRex"
-                                                                    select new ObjectCreateInfo() { ObjectID = RoyalObjectList.ObjectID, ObjectType = RoyalObjectList.Value });
+                IEnumerable<ObjectCreateInfo> documentsInKvPairs = (from kvp in kvPairs.AsEnumerable() where kvp.Key == "RoyalObjectType" && kvp.Value == "DallaRex"
+                                                                    select new ObjectCreateInfo() { ObjectID = kvp.ObjectID, ObjectType = kvp.Value });
 
                 List<string> objectIdsToSkip = new List<string>();
                 foreach (ObjectCreateInfo objectCreateInfo in documentsInKvPairs)
                 {
                     // A document record whose ID is already in the cache means the same file, or a
                     // copy of it, is open in this store.
-                    Guid guid = Guid.Parse(objectCreateInfo.ObjectID);
-                    DallaRex guidDoc = this.GetObjectByID(guid, ObjectScopes.IncludeTrashcan) as DallaRex;
+                    DallaRex guidDoc = this.GetObjectByID(Guid.Parse(objectCreateInfo.ObjectID), ObjectScopes.IncludeTrashcan) as DallaRex;
                     List<ObjectCreateInfo> objectCreatesToDelete = new List<ObjectCreateInfo>();
                     if (guidDoc != null)
                     {
@@ -440,9 +438,9 @@ namespace TaltaBex
                 kvPairs = kvPairs.OrderBy(c => c.Key).ToList();
 
                 // only RoyalObjectType records
-                DocumentKeyValuePair[] royalObjectLists = kvPairs.Where(c => c.Key == "RoyalObjectType" && !objectIdsToSkip.Contains(c.ObjectID)).ToArray();
+                DocumentKeyValuePair[] objectTypeRecords = kvPairs.Where(c => c.Key == "RoyalObjectType" && !objectIdsToSkip.Contains(c.ObjectID)).ToArray();
 
-                int objectCount = royalObjectLists.Length;
+                int objectCount = objectTypeRecords.Length;
                 int objectProgressCounter = 0;
 
                 // Groups all records by ObjectID so each object is filled in one pass instead of
@@ -464,7 +462,7 @@ namespace TaltaBex
 
                 RoyalEventArgs progressEvent = new RoyalEventArgs(null);
                 List<RoyalBase> createdObjects = new List<RoyalBase>();
-                foreach (DocumentKeyValuePair objectKvPair in royalObjectLists)
+                foreach (DocumentKeyValuePair objectKvPair in objectTypeRecords)
                 {
                     objectProgressCounter++;
                     objectType = objectKvPair.Value;
@@ -974,8 +972,8 @@ namespace TaltaBex
                 throw new DallaRexEncryptionModeMismatchException();
             }
 
-            IEnumerable<ObjectCreateInfo> documentsInKvPairs = (from RoyalObjectList in kvPairs.AsEnumerable() where RoyalObjectList.Key == "RoyalObjectType" && RoyalObjectList.Value == "DallaRex"
-                                                                select new ObjectCreateInfo() { ObjectID = RoyalObjectList.ObjectID, ObjectType = RoyalObjectList.Value });
+            IEnumerable<ObjectCreateInfo> documentsInKvPairs = (from kvp in kvPairs.AsEnumerable() where kvp.Key == "RoyalObjectType" && kvp.Value == "DallaRex"
+                                                                select new ObjectCreateInfo() { ObjectID = kvp.ObjectID, ObjectType = kvp.Value });
 
             Guid docGuid = Guid.Empty;
             foreach (ObjectCreateInfo objectCreateInfo in documentsInKvPairs)
@@ -992,9 +990,9 @@ namespace TaltaBex
             RoyalBase royalObject = null;
 
             // only RoyalObjectType records
-            IEnumerable<ObjectCreateInfo> royalObjectLists = (from RoyalObjectList in kvPairs.AsEnumerable() where RoyalObjectList.Key == "RoyalObjectType" select new ObjectCreateInfo() { ObjectID = RoyalObjectList.ObjectID, ObjectType = RoyalObjectList.Value });
+            IEnumerable<ObjectCreateInfo> objectTypeRecords = (from kvp in kvPairs.AsEnumerable() where kvp.Key == "RoyalObjectType" select new ObjectCreateInfo() { ObjectID = kvp.ObjectID, ObjectType = kvp.Value });
 
-            int objectCount = royalObjectLists.Count();
+            int objectCount = objectTypeRecords.Count();
             int objectProgressCounter = 0;
 
             Dictionary<string, List<DocumentKeyValuePair>> objectKvPairsByObjectId = new Dictionary<string, List<DocumentKeyValuePair>>();
@@ -1011,15 +1009,14 @@ namespace TaltaBex
 
             // add the deleted objects id cummulative set
             // get the content of the deleted objects id kv pair that is set on the doc object
-            List<DocumentKeyValuePair> docObjectKvs = objectKvPairsByObjectId[docGuid.ToString()];
-            dallaRex.AddDeletedObjectIds(docObjectKvs.FirstOrDefault(kvp => kvp.Key == "DeletedObjectHistory")?.Value);
+            dallaRex.AddDeletedObjectIds(objectKvPairsByObjectId[docGuid.ToString()].FirstOrDefault(kvp => kvp.Key == "DeletedObjectHistory")?.Value);
 
             RoyalEventArgs progressEvent = new RoyalEventArgs(null);
-            foreach (ObjectCreateInfo objectKvPair in royalObjectLists)
+            foreach (ObjectCreateInfo objectInfo in objectTypeRecords)
             {
                 objectProgressCounter++;
                 Guid objectGuid = Guid.Empty;
-                Guid.TryParse(objectKvPair.ObjectID, out objectGuid);
+                Guid.TryParse(objectInfo.ObjectID, out objectGuid);
                 // An object deleted on either side is removed locally if present and never
                 // recreated from disk.
                 if (dallaRex.IsObjectIdInDeletedHistory(objectGuid))
@@ -1032,17 +1029,17 @@ namespace TaltaBex
                     continue;
                 }
 
-                if (objectKvPair.ObjectType == "DallaRex")
+                if (objectInfo.ObjectType == "DallaRex")
                 {
                     royalObject = doc;
                 }
                 else
                 {
-                    royalObject = this.CreateNewRoyalObjectByName(objectKvPair.ObjectType);
+                    royalObject = this.CreateNewRoyalObjectByName(objectInfo.ObjectType);
                 }
 
                 List<DocumentKeyValuePair> objectKvs = null;
-                if (objectKvPairsByObjectId.TryGetValue(objectKvPair.ObjectID, out objectKvs))
+                if (objectKvPairsByObjectId.TryGetValue(objectInfo.ObjectID, out objectKvs))
                 {
                     foreach (DocumentKeyValuePair objectKvp in objectKvs)
                     {
@@ -1603,14 +1600,14 @@ namespace TaltaBex
             {
                 // Do not allow moving of an regular connection into an application (or application deactivated) folder
                 if (((RoyalConnection)royalObjectToMove).IsConnectionTemplate == false && 
-                    ((RoyalConnection)royalObjectToMove).IsPluginOverride == false && 
+                    royalObjectToMove.IsPluginOverride == false && 
                     documentToMoveTo.IsApplicationDocument && royalObjectToMove.IsAdHoc == false && royalFolderToMoveTo != this.AdHocFolder) 
                 { 
                     return false; 
                 }
                 // Do not allow moving of an ad hoc connections into a folder that is not the one and only ad hoc folder, 
                 // but only to prohibit that on application document (or deactivated)
-                if (((RoyalConnection)royalObjectToMove).IsAdHoc == true && royalFolderToMoveTo != this.AdHocFolder && documentToMoveTo.IsApplicationDocument) 
+                if (royalObjectToMove.IsAdHoc == true && royalFolderToMoveTo != this.AdHocFolder && documentToMoveTo.IsApplicationDocument) 
                 { 
                     return false; 
                 }
@@ -1832,10 +1829,10 @@ namespace TaltaBex
             HashSet<RoyalBase> objectsToMove = new HashSet<RoyalBase>();
             foreach (RoyalBase royalObjectToMove in royalObjectsToMove)
             {
-                RoyalFolder childFolder = royalObjectToMove as RoyalFolder;
-                if (childFolder != null)
+                RoyalFolder folderToMove = royalObjectToMove as RoyalFolder;
+                if (folderToMove != null)
                 {
-                    objectsToMove.UnionWith(childFolder.GetChildren(true, ObjectScopes.ExcludeTrashcan));
+                    objectsToMove.UnionWith(folderToMove.GetChildren(true, ObjectScopes.ExcludeTrashcan));
                 }
                 objectsToMove.Add(royalObjectToMove);
             }
@@ -1905,10 +1902,10 @@ namespace TaltaBex
             }
 
             // Folders carry the passwords of all their descendants, including those in trash.
-            RoyalFolder isFolder = royalObject as RoyalFolder;
-            if (isFolder != null)
+            RoyalFolder folder = royalObject as RoyalFolder;
+            if (folder != null)
             {
-                foreach (RoyalBase child in isFolder.GetChildren(true, ObjectScopes.IncludeTrashcan))
+                foreach (RoyalBase child in folder.GetChildren(true, ObjectScopes.IncludeTrashcan))
                 {
                     foreach (RoyalPasswordProperty passwordProperty in child.RegisteredPasswordProperties.Values)
                     {
@@ -2454,13 +2451,13 @@ namespace TaltaBex
             defaultSettingsFolder.Resort(true);
 
             // Generic Options
-            RoyalApplicationSetting optionsFolder = this.GetObjectList<RoyalApplicationSetting>(ObjectScopes.ExcludeTrashcan, ObjectSpecialUsages.DefaultSetting, this.ApplicationDocument).FirstOrDefault(f => f.IsDefaultSetting);
-            if (optionsFolder == null)
+            RoyalApplicationSetting options = this.GetObjectList<RoyalApplicationSetting>(ObjectScopes.ExcludeTrashcan, ObjectSpecialUsages.DefaultSetting, this.ApplicationDocument).FirstOrDefault(f => f.IsDefaultSetting);
+            if (options == null)
             {
-                optionsFolder = this.CreateNewRoyalApplicationSetting();
-                this.ApplicationDocument.Add(optionsFolder, this.DefaultSettingsFolder.ID, false, true);
+                options = this.CreateNewRoyalApplicationSetting();
+                this.ApplicationDocument.Add(options, this.DefaultSettingsFolder.ID, false, true);
             }
-            this.Options = optionsFolder;
+            this.Options = options;
             this.Options.Name = "Options";
             this.Options.SpecialUsage = ObjectSpecialUsages.DefaultSetting;
 
@@ -2789,12 +2786,12 @@ namespace TaltaBex
             {
                 // $URI$ is replaced in every property before other tokens are resolved, but only
                 // when a context URI is given.
-                string contextUriForTokenResolver = newAHC.GetPropertyValueByName(n.Name);
+                string propertyValue = newAHC.GetPropertyValueByName(n.Name);
                 if (!string.IsNullOrWhiteSpace(contextUri))
                 {
-                    contextUriForTokenResolver = contextUriForTokenResolver.Replace("$URI$", contextUri);
+                    propertyValue = propertyValue.Replace("$URI$", contextUri);
                 }
-                newAHC.SetPropertyValueByName(n.Name, contextUriForTokenResolver.ResolveTokens(contextConnection, credInfo, newAHC, null,
+                newAHC.SetPropertyValueByName(n.Name, propertyValue.ResolveTokens(contextConnection, credInfo, newAHC, null,
                                                                beforeAction: handleRevealPasswordTokens));
             }
 
@@ -2982,20 +2979,20 @@ namespace TaltaBex
             connectionObject.CustomField19 = contextConnection.GetDocument().IsCurrentlyLockedDown() ? string.Empty : contextConnection.CustomField19;
             connectionObject.CustomField20 = contextConnection.GetDocument().IsCurrentlyLockedDown() ? string.Empty : contextConnection.CustomField20;
 
-            var contextFtpConn = contextConnection as RoyalSSHConnection;
-            var contextSftpConn = contextConnection as RoyalFileTransferConnection;
-            var newFtpConn = connectionObject as RoyalSSHConnection;
-            var newSftpConn = connectionObject as RoyalFileTransferConnection;
+            var contextSshConn = contextConnection as RoyalSSHConnection;
+            var contextFileTransferConn = contextConnection as RoyalFileTransferConnection;
+            var newSshConn = connectionObject as RoyalSSHConnection;
+            var newFileTransferConn = connectionObject as RoyalFileTransferConnection;
 
             // The host fingerprint is shared between SSH and file transfer connections in both
             // directions, so an ad hoc file transfer keeps the trusted key.
-            if (contextFtpConn != null && newSftpConn != null)
+            if (contextSshConn != null && newFileTransferConn != null)
             {
-                newSftpConn.Fingerprint = contextFtpConn.Fingerprint;
+                newFileTransferConn.Fingerprint = contextSshConn.Fingerprint;
             }
-            if (contextSftpConn != null && newFtpConn != null)
+            if (contextFileTransferConn != null && newSshConn != null)
             {
-                newFtpConn.Fingerprint = contextSftpConn.Fingerprint;
+                newSshConn.Fingerprint = contextFileTransferConn.Fingerprint;
             }
         }
 
