@@ -276,10 +276,10 @@ namespace TaltaBex
             if (newEncryptionMode == 2 && string.IsNullOrEmpty(Password)) throw new RoyalSecurityException("Password must not be empty when using EncryptionMode 2 (rtsz, full encrypted).");
 
             // need a enumerater over all password properties, that is always up to date
-            foreach (Tuple<RoyalBase, RoyalPasswordProperty> srtl in GetAllPasswordProperties())
+            foreach (Tuple<RoyalBase, RoyalPasswordProperty> ownerAndProperty in GetAllPasswordProperties())
             {
-                RoyalBase element = srtl.Item1;
-                RoyalPasswordProperty property = srtl.Item2;
+                RoyalBase element = ownerAndProperty.Item1;
+                RoyalPasswordProperty property = ownerAndProperty.Item2;
                 // do not change inherit values, this could result to have multiple different passwords
                 if (!element.PropertyInheritsFromParent(property))
                 {
@@ -301,10 +301,10 @@ namespace TaltaBex
 
         public void ReEncryptPasswords()
         {
-            foreach (Tuple<RoyalBase, RoyalPasswordProperty> srtl in GetAllPasswordProperties())
+            foreach (Tuple<RoyalBase, RoyalPasswordProperty> ownerAndProperty in GetAllPasswordProperties())
             {
-                RoyalBase element = srtl.Item1;
-                RoyalPasswordProperty property = srtl.Item2;
+                RoyalBase element = ownerAndProperty.Item1;
+                RoyalPasswordProperty property = ownerAndProperty.Item2;
                 // same than ChangeEncryptionMode 
                 if (!element.PropertyInheritsFromParent(property))
                 {
@@ -486,8 +486,7 @@ namespace TaltaBex
 
         public void AddDeletedObjectIds(string ids)
         {
-            var idHashSet = CreateDeletedObjectIdsHashSet(ids);
-            DeletedObjectIds.UnionWith(idHashSet);
+            DeletedObjectIds.UnionWith(CreateDeletedObjectIdsHashSet(ids));
             SyncDeletedObjectIds();
         }
 

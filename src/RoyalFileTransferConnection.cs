@@ -57,13 +57,13 @@ namespace TaltaBex
 
                 // Only credential modes 3 (by ID) and 4 (by name) refer to a stored credential; in
                 // every other mode credential stays null and the result falls through to false.
-                if (CredentialMode == 3)
+                if (CredentialMode == CredentialModes.CredentialIdByID)
                 {
                     // Items in the trash are excluded, so a connection whose credential has been
                     // deleted shows "false" even though the reference still exists.
                     credential = Store.GetObjectByID(CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                 }
-                else if (CredentialMode == 4)
+                else if (CredentialMode == CredentialModes.UseFromStore)
                 {
                     // The lookup is by name, so the result depends on whichever object
                     // GetObjectByName returns for that name. A match that is not a RoyalCredential

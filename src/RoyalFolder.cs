@@ -81,7 +81,7 @@ namespace TaltaBex
             else
             {
                 HashSet<DallaRex> modifiedDocuments;
-                Store.MoveTo(royalObjectToAdd, this, royalObjectToInsertAfterId, Guid.Empty, false, true, false, (RoyalEventArgs)null, out modifiedDocuments);
+                Store.MoveTo(royalObjectToAdd, this, royalObjectToInsertAfterId, Guid.Empty, false, true, false, null, out modifiedDocuments);
                 if (!noGuiCallback)
                     Store.RaiseObjectAdded(new RoyalEventArgs(royalObjectToAdd));
             }
@@ -245,16 +245,16 @@ namespace TaltaBex
             List<Type> royalObjects = new List<Type>();
             // A copy of the list is walked so the result is unaffected if the tree changes during
             // the recursive calls.
-            foreach (var db in _royalObjects.ToArray())
+            foreach (var royalBase in _royalObjects.ToArray())
             {
-                if (objectScope == ObjectScopes.ExcludeTrashcan && db.IsInTrash())
+                if (objectScope == ObjectScopes.ExcludeTrashcan && royalBase.IsInTrash())
                     continue;
                 // Matching folders are both returned and searched, so a folder type query yields
                 // nested folders at every depth.
-                if (db is Type) 
-                    royalObjects.Add((Type) db);
-                if (db is RoyalFolder) 
-                    royalObjects.AddRange(((RoyalFolder) db).GetRoyalObject<Type>(objectScope));
+                if (royalBase is Type) 
+                    royalObjects.Add((Type) royalBase);
+                if (royalBase is RoyalFolder) 
+                    royalObjects.AddRange(((RoyalFolder) royalBase).GetRoyalObject<Type>(objectScope));
             }
             return royalObjects;
         }
@@ -695,8 +695,8 @@ namespace TaltaBex
         {
             // A match by ID counts for the Id and InheritId modes, a match by name for the Id and
             // InheritName modes, so in Id mode either one is enough.
-            return ((CredentialMode == (int)CredentialModeEnum.Id || (CredentialMode == (int)CredentialModeEnum.InheritId)) && CredentialId == credential.ID) ||
-                ((CredentialMode == (int)CredentialModeEnum.Id || (CredentialMode == (int)CredentialModeEnum.InheritName)) && CredentialName == credential.Name);
+            return ((CredentialMode == CredentialModeEnum.Id || (CredentialMode == CredentialModeEnum.InheritId)) && CredentialId == credential.ID) ||
+                ((CredentialMode == CredentialModeEnum.Id || (CredentialMode == CredentialModeEnum.InheritName)) && CredentialName == credential.Name);
         }
 
         #endregion

@@ -190,10 +190,10 @@ namespace TaltaBex
                     case CredentialModeEnum.Automatically:
                         //This case is simple, look for the credential asigned to the SG group.
                         //If found, return it, there is no need for them to check.
-                        RoyalCredential retRoyalCredentialAssin = Store.GetObjectByID(SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
-                        if (retRoyalCredentialAssin != null)
+                        RoyalCredential assignedCredential = Store.GetObjectByID(SecureGatewayCredentialID, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
+                        if (assignedCredential != null)
                         {
-                            return new CredentialInfo(retRoyalCredentialAssin);
+                            return new CredentialInfo(assignedCredential);
                         }
                         break;
                     // This only sets the search name. The lookup, and any prompt it leads to,
@@ -218,8 +218,8 @@ namespace TaltaBex
             //Create a search term if it differs from the default...
             //backwards compatibility for callers not talking directly to the new property value yet.
             //or we need to do a name based search
-            var potentialCredentials = (from srItem in Store.GetObjectsByName(credentialSearchName, ObjectScopes.ExcludeTrashcan).OfType<RoyalCredential>()
-                                        select srItem).ToList();
+            var potentialCredentials = (from credential in Store.GetObjectsByName(credentialSearchName, ObjectScopes.ExcludeTrashcan).OfType<RoyalCredential>()
+                                        select credential).ToList();
 
             //We handle the "no credentials" and "one credential" cases in each scenario below.
             //This structure is bonkers, but probably for the best readability
@@ -356,9 +356,7 @@ namespace TaltaBex
                     break;
             }
             // Reached when no earlier branch returned. That happens when a chosen credential ID
-            // could not be resolved, or when Inherit, Manually or Automatically left
-            // credentialSearchName empty. In this version it carries the Manually values only on
-            // the route through line 192.
+            // could not be resolved; temp is then still the blank default.
             return temp;
         }
 

@@ -56,7 +56,7 @@ namespace TaltaBex
         public override string ObjectTypeHirachy => base.ObjectTypeHirachy + "/RoyalWindowsServicesConnection";
 
         /// <summary>
-        /// Sorts after processes. 5500 is not used by any of the types shown.
+        /// Sorts after processes and before Hyper-V (5500).
         /// </summary>
         public override int RoyalObjectTypeSortOrder => 5400;
 
