@@ -249,7 +249,7 @@ namespace TaltaBex
 		/// </summary>
 		public override bool IsCredentialAssigned(RoyalCredential credential)
 		{
-			return (CredentialMode == 3 && CredentialId == credential.ID) || (CredentialMode == 4 && CredentialName == credential.Name);
+			return (CredentialMode == CredentialModes.CredentialIdByID && CredentialId == credential.ID) || (CredentialMode == CredentialModes.UseFromStore && CredentialName == credential.Name);
 		}
 
 		public override int RoyalObjectTypeSortOrder
@@ -268,7 +268,7 @@ namespace TaltaBex
 				var objectToAssignId = objectToBeAssigned.ID;
 				if (objectToBeAssigned is RoyalCredential)
 				{
-					CredentialMode = 3;
+					CredentialMode = CredentialModes.CredentialIdByID;
 					CredentialId = objectToAssignId;
 
 					return true;

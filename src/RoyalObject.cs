@@ -234,7 +234,7 @@ namespace TaltaBex
         /// </summary>
         private static readonly RoyalProperty<int> _CredentialMode = new RoyalProperty<int>("CredentialMode", _CredentialFromParent, false)
                                                 {
-                                                    DefaultValue = (int)CredentialModes.None,
+                                                    DefaultValue = CredentialModes.None,
                                                     Category = "Credentials",
                                                     FriendlyName = "Credential Mode",
                                                     SortOrder = 30,
@@ -738,7 +738,7 @@ namespace TaltaBex
         //
 
         //#################################################################
-        // PositionedProperties
+        // LocalPasswordProperties
         //###########################
         // Local password properties
         //########################### 
@@ -811,7 +811,7 @@ namespace TaltaBex
                     CredentialFromParent = false;
                     // The mode must be ByID, because under ByName the CredentialId written next
                     // would not be used to find the credential.
-                    CredentialMode = (int)CredentialModes.CredentialIdByID;
+                    CredentialMode = CredentialModes.CredentialIdByID;
                     // Only the ID is stored. CredentialName is left unchanged, so it may still
                     // hold an older value.
                     CredentialId = assignedObjectID;

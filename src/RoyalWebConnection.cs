@@ -765,13 +765,13 @@ namespace TaltaBex
 				// Only credential modes 3 (by ID) and 4 (by name) are resolved here. Any other
 				// mode yields no credential, so the answer is false unless this entry has its own
 				// mappings.
-				if (this.CredentialMode == 3)
+				if (this.CredentialMode == CredentialModes.CredentialIdByID)
 				{
 					// Objects in the trashcan are excluded, so a credential that has been moved to
 					// the trashcan no longer counts as providing auto-fill.
 					credential = Store.GetObjectByID(this.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 				}
-				else if (this.CredentialMode == 4)
+				else if (this.CredentialMode == CredentialModes.UseFromStore)
 				{
 					credential = Store.GetObjectByName(this.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
 				}
