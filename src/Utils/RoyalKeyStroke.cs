@@ -334,12 +334,12 @@ namespace TaltaBex.Utils
                 {
                     if (rawValue.Contains(ARGUMENT_SEPARATOR.ToString()))
                     {
-                        string[] p = rawValue.TrimStart("{".ToCharArray()).TrimEnd("}".ToCharArray()).Split(ARGUMENT_SEPARATOR);
+                        string[] parts = rawValue.TrimStart("{".ToCharArray()).TrimEnd("}".ToCharArray()).Split(ARGUMENT_SEPARATOR);
 
-                        if (p.Length == 2)
+                        if (parts.Length == 2)
                         {
-                            var tokenName = p[0];
-                            var tokenValue = p[1];
+                            var tokenName = parts[0];
+                            var tokenValue = parts[1];
 
                             if (tokenName == "WAIT")
                             {

@@ -69,8 +69,7 @@ namespace TaltaBex.Utils
             // becomes one final stroke.
             if (lastStrokePos < keySequence.Length)
             {
-                string substringAfter = keySequence.Substring(lastStrokePos);
-                sequence.Add(new RoyalKeyStroke(substringAfter));
+                sequence.Add(new RoyalKeyStroke(keySequence.Substring(lastStrokePos)));
             }
 
             return sequence;

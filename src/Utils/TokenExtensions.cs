@@ -75,8 +75,7 @@ namespace TaltaBex.Utils
           var foundCustomProperty = false;
           foreach (var customProperty in contextObject.CustomPropertiesList)
           {
-            var customPropertyReplacementToken = customProperty.ReplacementTokenString;
-            if (cleansedToken == string.Format("CustomProperty.{0}", customPropertyReplacementToken))
+            if (cleansedToken == string.Format("CustomProperty.{0}", customProperty.ReplacementTokenString))
             {
               foundCustomProperty = true;
               // A token that is repeated is resolved again and logged as a duplicate; only the
@@ -119,10 +118,7 @@ namespace TaltaBex.Utils
           var formatting = token.Replace("$DateTime.", "").TrimEnd('$');
           try
           {
-            var dt = DateTime.Now;
-            var newValue = dt.ToString(formatting, DateTimeFormatInfo.InvariantInfo);
-            var ti = new TokenInfoType(cleansedToken, newValue, "");
-            myReplacementValues.Add(ti);
+            myReplacementValues.Add(new TokenInfoType(cleansedToken, DateTime.Now.ToString(formatting, DateTimeFormatInfo.InvariantInfo), ""));
           }
           catch (Exception ex)
           {
@@ -176,9 +172,8 @@ namespace TaltaBex.Utils
     /// </summary>
     public static string FindDuplicateName(this string name, RoyalFolder folder)
     {
-      // The variable holds true when the name is free, despite its name.
-      var nameExists = folder.GetChildren(false, ObjectScopes.ExcludeTrashcan).All(c => c.Name != name);
-      if (nameExists)
+      var nameIsFree = folder.GetChildren(false, ObjectScopes.ExcludeTrashcan).All(c => c.Name != name);
+      if (nameIsFree)
       {
         return name;
       }

@@ -62,19 +62,17 @@ namespace CytaTro.Document.DallaRex.Utils
             }
             if (type == typeof(double))
             {
-                if (kvString == string.Empty) return (double)0.0;
-                var d = double.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString),
+                if (kvString == string.Empty) return 0.0;
+                return double.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString),
                     System.Globalization.NumberStyles.Any,
                     System.Globalization.CultureInfo.InvariantCulture);
-                return d;
             }
             if (type == typeof(decimal))
             {
                 if (kvString == string.Empty) return decimal.Zero;
-                var d = decimal.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString),
+                return decimal.Parse(TEMPORARY_FIX_ForSwedishCultureInfoBugInMonoFramework(kvString),
                     System.Globalization.NumberStyles.Any,
                     System.Globalization.CultureInfo.InvariantCulture);
-                return d;
             }
             if (type == typeof(string[]))
             {
@@ -107,9 +105,9 @@ namespace CytaTro.Document.DallaRex.Utils
                 // is checked.
                 if (kvString[0] == '−')
                 {
-                    var ca = kvString.ToCharArray();
-                    ca[0] = '-';
-                    return new string(ca);
+                    var chars = kvString.ToCharArray();
+                    chars[0] = '-';
+                    return new string(chars);
                 }
             }
             return kvString;
@@ -126,34 +124,34 @@ namespace CytaTro.Document.DallaRex.Utils
             // Items are split on the literal "};{" after the outer braces are removed. For
             // example, "{a\{b};{c}" gives "a\{b" and "c", and those become "a{b" and "c". Encoding
             // escapes every "{", so an item can never hold an unescaped "};{".
-            var sa = s.Split(new string[] { "};{" }, StringSplitOptions.None);
-            for (int i = 0; i < sa.Length; i++)
+            var items = s.Split(new string[] { "};{" }, StringSplitOptions.None);
+            for (int i = 0; i < items.Length; i++)
             {
-                sa[i] = sa[i].Replace(@"\{", @"{").Replace(@"\\", @"\");
+                items[i] = items[i].Replace(@"\{", @"{").Replace(@"\\", @"\");
             }
-            return sa;
+            return items;
         }
 
         private static byte[] DecodeStringToByteArray(string s)
         {
             // An empty string is what EncodeByteArrayToString writes for an empty array.
             if (s.Length == 0) return new byte[0];
-            var sa = s.Split(';');
-            byte[] ba = new byte[sa.Length];
-            for (int i = 0; i < ba.Length; i++)
+            var parts = s.Split(';');
+            byte[] bytes = new byte[parts.Length];
+            for (int i = 0; i < bytes.Length; i++)
             {
                 try
                 {
                     // Entries that cannot be parsed become 0. Values outside 0 to 255 wrap when
                     // cast to byte. For example, "1;x;20" gives {1, 0, 20}.
-                    ba[i] = (byte)int.Parse(sa[i]);
+                    bytes[i] = (byte)int.Parse(parts[i]);
                 }
                 catch (Exception)
                 {
-                    ba[i] = 0;
+                    bytes[i] = 0;
                 }
             }
-            return ba;
+            return bytes;
         }
 
         public static string ObjectToString(object value, Type type)
@@ -194,8 +192,7 @@ namespace CytaTro.Document.DallaRex.Utils
                 {
                     // Unboxing to int succeeds only for enums whose underlying type is int. Any
                     // other enum lands in the catch block and reaches the throw below.
-                    int v = (int)value;
-                    return v.ToString();
+                    return ((int)value).ToString();
                 }
                 catch (Exception)
                 {
@@ -233,15 +230,15 @@ namespace CytaTro.Document.DallaRex.Utils
             return sb.ToString();
         }
 
-        private static string EncodeByteArrayToString(byte[] ba)
+        private static string EncodeByteArrayToString(byte[] bytes)
         {
-            var sb = new System.Text.StringBuilder(ba.Length * 4);
-            for (int i = 0; i < ba.Length; i++)
+            var sb = new System.Text.StringBuilder(bytes.Length * 4);
+            for (int i = 0; i < bytes.Length; i++)
             {
                 // Entries are joined with ";" and have no trailing separator. For example, {1, 20}
                 // becomes "1;20".
                 if (sb.Length != 0) sb.Append(";");
-                sb.Append(ba[i].ToString());
+                sb.Append(bytes[i].ToString());
             }
             return sb.ToString();
         }
