@@ -40,7 +40,7 @@ namespace TaltaBex
     }
 
     public CredentialInfo(string username, string password, string keyfile, string passphrase, Guid credentialId, bool canceled = false)
-      : this(username, password, keyfile, (byte[])null, passphrase, credentialId, canceled)
+      : this(username, password, keyfile, null, passphrase, credentialId, canceled)
     {
     }
 

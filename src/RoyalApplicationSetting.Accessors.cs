@@ -624,14 +624,9 @@ namespace TaltaBex {
 
 		#region PropertiesGridExpandedCategoryList
 
-		/// <summary>
-		/// This getter reads the value into a local before returning it. It behaves the same as the
-		/// one-line getters elsewhere in the class.
-		/// </summary>
 		public String PropertiesGridExpandedCategoryList {
 			get {
-				String retVal = GetPropertyValue<String>(_PropertiesGridExpandedCategoryList);
-				return retVal;
+				return GetPropertyValue<String>(_PropertiesGridExpandedCategoryList);
 			}
 			set { SetPropertyValue(_PropertiesGridExpandedCategoryList, value); }
 		} // PropertiesGridExpandedCategoryList

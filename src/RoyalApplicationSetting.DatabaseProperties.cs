@@ -589,11 +589,7 @@ namespace TaltaBex
         /// </summary>
         public string ProxyPassword
         {
-            // The getter casts the field to RoyalProperty<string> before reading, while the setter
-            // passes the field as it is. The read therefore goes through the generic string
-            // overload of GetPropertyValue rather than the overload picked for the field's
-            // declared type.
-            get { return this.GetPropertyValue((RoyalProperty<string>)_ProxyPassword); }
+            get { return this.GetPropertyValue(_ProxyPassword); }
             set { this.SetPropertyValue(_ProxyPassword, value); }
         }
 

@@ -30,8 +30,7 @@ namespace TaltaBex
         {
             // A non-RoyalPropertyBase argument becomes null here, so it sorts before this property
             // rather than throwing.
-            RoyalPropertyBase iRoyalPropertyBase = obj as RoyalPropertyBase;
-            return CompareTo(iRoyalPropertyBase);
+            return CompareTo(obj as RoyalPropertyBase);
         }
 
         /// <summary>

@@ -85,9 +85,9 @@ namespace TaltaBex
 
 			// Folders are deleted only after their contents have been moved out, so the objects
 			// survive the folder deletion.
-			foreach (var folderC in folderChildren)
+			foreach (var folder in folderChildren)
 			{
-				Store.DeleteRoyalObject(folderC);
+				Store.DeleteRoyalObject(folder);
 			}
 
 			// The list is reused to collect expired items. Deleting inside the enumeration would
