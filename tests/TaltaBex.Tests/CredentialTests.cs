@@ -39,7 +39,7 @@ namespace TaltaBex.Tests
             return (info.Username, info.Password, info.CredentialID);
         }
 
-        // Job 1: each credential mode of each kind GetEffectiveCredential branches on.
+        // Each credential mode of each kind GetEffectiveCredential branches on.
         [Theory]
         [InlineData("RoyalSSHConnection")]
         [InlineData("RoyalFileTransferConnection")]
@@ -186,7 +186,7 @@ namespace TaltaBex.Tests
             Assert.Equal(("gateuser", "s3cret", id), Of(endpoint.GetEffectiveSecureGatewayCredential()));
         }
 
-        // Job 2: tokens.
+        // Tokens.
         [Theory]
         [InlineData(@"EXAMPLE\admin", "EXAMPLE")]
         [InlineData("admin@example.com", "example.com")]
@@ -278,7 +278,7 @@ namespace TaltaBex.Tests
             Assert.Equal(expected, name.FindDuplicateName(_folder));
         }
 
-        // Job 3: ad hoc connections.
+        // Ad hoc connections.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]

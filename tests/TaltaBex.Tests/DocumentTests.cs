@@ -62,7 +62,6 @@ namespace TaltaBex.Tests
             return document.GetChildren(true).Single(o => o.Name == name);
         }
 
-        // job 1
         [Fact]
         public void NewWorkspaceAndApplicationDocumentGetTheirFolders()
         {
@@ -90,7 +89,6 @@ namespace TaltaBex.Tests
             Assert.Empty(store.DallaRexs);
         }
 
-        // job 2
         [Theory]
         [InlineData(0)]
         [InlineData(1)]
@@ -141,7 +139,6 @@ namespace TaltaBex.Tests
             Assert.Empty(store.DallaRexs);
         }
 
-        // job 3
         [Theory]
         [InlineData(0)]
         [InlineData(2)]
@@ -211,7 +208,6 @@ namespace TaltaBex.Tests
             Assert.Equal(new[] { "doc.rtsz" }, Directory.GetFiles(_directory).Select(Path.GetFileName));
         }
 
-        // job 4
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -244,7 +240,6 @@ namespace TaltaBex.Tests
             Assert.Equal(Named(second, "Admin").ID, ((RoyalRDSConnection)Named(second, "First")).CredentialId);
         }
 
-        // job 5
         [Fact]
         public void ApplicationDocumentDefaultsComeBackAfterLoad()
         {
@@ -276,7 +271,6 @@ namespace TaltaBex.Tests
             Assert.Equal(3389, ((RoyalRDSConnection)loaded.CreateNewRoyalObjectByName("RoyalRDSConnection", false)).RDPPort);
         }
 
-        // job 6
         [Fact]
         public void ClosingRecordsConnectedConnectionsAndCanBeCancelled()
         {
@@ -303,7 +297,6 @@ namespace TaltaBex.Tests
             Assert.Null(store.GetObjectByID(connected.ID, ObjectScopes.IncludeTrashcan));
         }
 
-        // job 7
         [Fact]
         public void PasswordsAreStoredEncryptedAndFollowThePasswordChange()
         {
@@ -354,7 +347,6 @@ namespace TaltaBex.Tests
             Assert.Equal("s3cret", ((RoyalCredential)Named(document, "Admin")).Password);
         }
 
-        // job 8
         [Fact]
         public void LockdownPasswordAndFeatures()
         {

@@ -41,7 +41,7 @@ namespace TaltaBex.Tests
             return folder;
         }
 
-        // Job 1: the application setting of the application document as the store's Options.
+        // The application setting of the application document as the store's Options.
         [Fact]
         public void ChangedOptionsSurviveASaveAndLoadOfTheApplicationDocument()
         {
@@ -184,7 +184,7 @@ namespace TaltaBex.Tests
             Assert.False(options.IsObjectTypeHidden("royalsshconnection"));
         }
 
-        // Job 2: the document user configuration and its events.
+        // The document user configuration and its events.
         [Fact]
         public void UserConfigurationFollowsTheDocumentThroughSaveLoadAndClose()
         {
@@ -274,7 +274,7 @@ namespace TaltaBex.Tests
             Assert.True(task.Favorite);
         }
 
-        // Job 3: to-dos and crash reports in a document.
+        // To-dos and crash reports in a document.
         [Fact]
         public void ToDosAndCrashReportsAreSavedAndLoadedBack()
         {
@@ -310,7 +310,7 @@ namespace TaltaBex.Tests
                 (r.ApplicationName, r.ApplicationVersion, r.ReferenceID, r.DateSubmitted, r.CrashLog, r.OSName, r.OSVersion, r.SystemInformation, r.UserComment, r.UserEmail));
         }
 
-        // Job 4: what can be assigned, and to what a credential or a task is assigned.
+        // What can be assigned, and to what a credential or a task is assigned.
         [Fact]
         public void AssignedObjectListsOfACredentialAndATaskCoverTheConnectionsThatUseThem()
         {

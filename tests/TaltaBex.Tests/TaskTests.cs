@@ -15,7 +15,7 @@ namespace TaltaBex.Tests
             _folder = Add<RoyalFolder>(_store.CreateNewDocument(), "Servers");
         }
 
-        // Job 4: key sequences.
+        // Key sequences.
         [Fact]
         public void KeySequenceSplitsIntoTextAndKeys()
         {
@@ -50,7 +50,7 @@ namespace TaltaBex.Tests
             Assert.Equal(assigned ? new RoyalBase[] { parent, connection } : new RoyalBase[0], task.GetAssignedObjectList().OrderBy(o => o.Name));
         }
 
-        // Job 5: tasks.
+        // Tasks.
         [Theory]
         [InlineData(Platforms.Windows, true, "cd \"C:\\Tools\" & \"run.exe\" -v")]
         [InlineData(Platforms.Windows, false, "\"run.exe\"")]
@@ -164,7 +164,7 @@ namespace TaltaBex.Tests
             Assert.Equal(new[] { gateway }, credential.GetAssignedObjectList());
         }
 
-        // Job 6: web auto fill.
+        // Web auto fill.
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
