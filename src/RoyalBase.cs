@@ -3286,15 +3286,15 @@ namespace TaltaBex
                         // Key sequence tasks, management endpoints and secure gateways number
                         // their modes one lower: 1 is own values, 2 is saved by ID, 3 is search by
                         // name.
-                        case 1: retval = new CredentialInfo(task.CredentialUsername, task.CredentialPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
-                        case 2:
+                        case CredentialModeEnum.Manually: retval = new CredentialInfo(task.CredentialUsername, task.CredentialPassword, string.Empty, null, string.Empty, Guid.Empty, false); break;
+                        case CredentialModeEnum.Automatically:
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
                                 return new CredentialInfo(savedCred);
                             }
                             break;
-                        case 3: credentialSearchName = task.CredentialName; break;
+                        case CredentialModeEnum.ByNameKeyword: credentialSearchName = task.CredentialName; break;
                     }
                 }
                 else if (this is RoyalManagementEndpoint)
@@ -3542,10 +3542,10 @@ namespace TaltaBex
                     var task = (RoyalKeySequenceTask) this;
                     switch (task.CredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
                             return task.CredentialUsername;
 
-                        case 2: // Saved Credentials
+                        case CredentialModeEnum.Automatically: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3553,7 +3553,7 @@ namespace TaltaBex
                             }
                             return string.Empty;
 
-                        case 3: // Advanced Credential
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3698,10 +3698,10 @@ namespace TaltaBex
                     var task = (RoyalKeySequenceTask)this;
                     switch (task.CredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
                             return task.ListInfoPassword;
 
-                        case 2: // Saved Credentials
+                        case CredentialModeEnum.Automatically: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedCred != null)
                             {
@@ -3709,7 +3709,7 @@ namespace TaltaBex
                             }
                             return false.ToHumanReadableString();
 
-                        case 3: // Advanced Credential
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             if (savedAdvCred != null)
                             {
@@ -3854,17 +3854,17 @@ namespace TaltaBex
                     var task = (RoyalKeySequenceTask) this;
                     switch (task.CredentialMode)
                     {
-                        case 1: // Credentials stored inside the Connection
+                        case CredentialModeEnum.Manually: // Credentials stored inside the Connection
                             return task.CredentialPassword;
 
-                        case 2: // Saved Credentials
+                        case CredentialModeEnum.Automatically: // Saved Credentials
                             var savedCred = Store.GetObjectByID(task.CredentialId, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedCred == null || (GetDocument() != savedCred.GetDocument() && savedCred.GetDocument().IsCurrentlyLockedDown()))
                                 return string.Empty;
                             return savedCred.Password;
 
-                        case 3: // Advanced Credential
+                        case CredentialModeEnum.ByNameKeyword: // Advanced Credential
                             var savedAdvCred = Store.GetObjectByName(task.CredentialName, ObjectScopes.ExcludeTrashcan) as RoyalCredential;
                             //Passwords shouldn't be accessable by an external document
                             if (savedAdvCred == null || (GetDocument() != savedAdvCred.GetDocument() && savedAdvCred.GetDocument().IsCurrentlyLockedDown()))

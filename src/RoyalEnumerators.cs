@@ -13,8 +13,8 @@ namespace TaltaBex
     }
 
     /// <summary>
-    /// Stored in the Int32 CredentialMode of connections, folders and tasks: 0 none, 1 embedded,
-    /// 2 the object's own values, 3 a saved credential by ID, 4 by name.
+    /// Stored in the Int32 CredentialMode of connections, folders and command tasks: 0 none,
+    /// 1 embedded, 2 the object's own values, 3 a saved credential by ID, 4 by name.
     /// </summary>
     public static class CredentialModes
     {
@@ -28,8 +28,9 @@ namespace TaltaBex
     }
 
     /// <summary>
-    /// Gateway and server credential modes (0 inherit, 1 own values, 2 by ID, 3 by name) and the
-    /// folder modes that name a saved credential (1 by ID or name, 3 by ID, 4 by name).
+    /// Gateway, server and key sequence task credential modes (0 inherit, 1 own values, 2 by ID,
+    /// 3 by name) and the folder modes that name a saved credential (1 by ID or name, 3 by ID,
+    /// 4 by name).
     /// </summary>
     public static class CredentialModeEnum
     {

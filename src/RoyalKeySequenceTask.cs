@@ -87,7 +87,7 @@ namespace TaltaBex
 		/// </summary>
 		public override bool IsCredentialAssigned(RoyalCredential credential)
 		{
-			return (CredentialMode == 2 && CredentialId == credential.ID) || (CredentialMode == 3 && CredentialName == credential.Name);
+			return (CredentialMode == CredentialModeEnum.Automatically && CredentialId == credential.ID) || (CredentialMode == CredentialModeEnum.ByNameKeyword && CredentialName == credential.Name);
 		}
 
 		public override int RoyalObjectTypeSortOrder
@@ -104,7 +104,7 @@ namespace TaltaBex
 				{
 					// Sets the by-ID mode for this type. Reusing the command task value (3) here
 					// would make it a name-based link.
-					CredentialMode = 2;
+					CredentialMode = CredentialModeEnum.Automatically;
 					CredentialId = objectToAssignId;
 
 					return true;
